@@ -1,0 +1,8 @@
+// Stand-in for Unity's Light (UnityEngine): plain engine for running the scripts without Unity.
+namespace UnityEngine
+{
+    public class Light : Behaviour
+    {
+        public float intensity = 1f;
+    }
+}

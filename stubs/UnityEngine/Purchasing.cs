@@ -1,0 +1,5 @@
+// Stand-in for Unity's UnityEngine.Purchasing namespace (in-app purchases): plain engine for running the scripts without Unity.
+// Nothing in it is called; the namespace is here for Global.cs's using line.
+namespace UnityEngine.Purchasing
+{
+}
