@@ -22,7 +22,20 @@ public class PlayerFire : MonoBehaviour
 
         if (!Global.gamePause)
         {
-
+            if (Input.GetButton("Fire1"))
+            {
+                GameObject player = spawnComp.GetPlayerObject();
+                if (!fireHeld && !spawnComp.CheckState() && player != null)
+                {
+                    player.BroadcastMessage("PlayerFire");
+                    lastShot = Time.time;
+                }
+                fireHeld = true;
+            }
+            else
+            {
+                fireHeld = false;
+            }
         }
     }
 }
