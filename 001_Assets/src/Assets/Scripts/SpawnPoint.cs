@@ -629,6 +629,7 @@ public class SpawnPoint : MonoBehaviour {
         }
 
         playerGO.GetComponent<PlayerGun>().SetMode(gameMode);
+        playerGO.GetComponent<PlayerGun>().SetDamage(Global.player_explosion_damage_current);
         logLevel = level;
         gameState = "STARTINGWAVES";
 

@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections;
+
+public class EnemyCannonLauncher : MonoBehaviour
+{
+    public Rigidbody projectile;
+    public Transform muzzle;
+    public float flightTime = 2.0f;
+    private float damage;
+
+    public void SetDamage(float dmg)
+    {
+        damage = dmg;
+    }
+
+    public void Fire(Transform target)
+    {
+        Vector3 start = (muzzle != null) ? muzzle.position : transform.position;
+
+        Rigidbody clone = (Rigidbody)Instantiate(projectile, start, transform.rotation);
+        clone.GetComponent<EnemyCannonBallShip>().SetDamage(damage);
+
+        // v = d / t - g * t / 2 lands the ball on the target after flightTime
+        clone.velocity = (target.position - start) / flightTime - Physics.gravity * (flightTime * 0.5f);
+
+        if (GetComponent<Collider>() != null && clone.GetComponent<Collider>() != null)
+        {
+            Physics.IgnoreCollision(clone.GetComponent<Collider>(), GetComponent<Collider>());
+        }
+    }
+}
