@@ -13,6 +13,15 @@ public class GQFbListener : MonoBehaviour
 	public int healthPacksUsed;
 	public int mortarUsed;
 
+	// the amounts the account holds when the level starts
+	public void Start ()
+	{
+		Global.player_prev_ammo_amount = Global.player_ammo_amount;
+		Global.player_prev_gatling_ammo_amount = Global.player_gatling_ammo_amount;
+		Global.player_prev_health_pack_amount = Global.player_health_pack_amount;
+		Global.player_prev_mortar_amount = Global.player_mortar_amount;
+	}
+
 	public void UpdateCoins (int coins, int xp, int level)
 	{
 		this.coins = coins;
