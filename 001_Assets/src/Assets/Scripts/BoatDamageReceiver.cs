@@ -6,13 +6,10 @@ public class BoatDamageReceiver : MonoBehaviour {
 	public float detonationDelay;
 	public Rigidbody deadReplacement;
 
-	public GameObject halfMan;
-
 	Vector3 explosionPosition;
 
 	private float hitPoints = 100.0f;
 	public int killScore = 1;
-	float explosionPower = 50;
 
 	//Effects
 	public GameObject pointsCombo;
@@ -60,37 +57,6 @@ public class BoatDamageReceiver : MonoBehaviour {
 		{
 			Rigidbody clone;
 			clone = Instantiate(deadReplacement, transform.position, transform.rotation) as Rigidbody;
-		}
-
-		if (halfMan != null)
-		{
-			GameObject clone2 = null;
-
-			for(int i = 0; i < GetComponent<SeekerLoopingBoat>().GetNumOfMen(); i++)
-			{
-				clone2 = Instantiate(halfMan, transform.position, transform.rotation) as GameObject;
-
-				if (explosionPosition.x < 1 && explosionPosition.x >= 0) {
-					explosionPosition.x = explosionPower;
-				} else if (explosionPosition.x > -1 && explosionPosition.x <= 0) {
-					explosionPosition.x = -explosionPower;
-				} else {
-					explosionPosition.x = explosionPower / explosionPosition.x;
-				}
-
-				float dist = (Vector3.Distance (transform.position, explosionPosition) + 0.0001f) / 20;
-				explosionPosition.y = explosionPower / dist;
-
-				if (explosionPosition.z < 1 && explosionPosition.z >= 0) {
-					explosionPosition.z = explosionPower;
-				} else if (explosionPosition.z > -1 && explosionPosition.z <= 0) {
-					explosionPosition.z = -explosionPower;
-				} else {
-					explosionPosition.z = explosionPower / explosionPosition.z;
-				}
-
-				clone2.GetComponent<Rigidbody>().velocity = explosionPosition;
-			}
 		}
 	}
 }
