@@ -40,7 +40,7 @@ public class FriendlyTroops : MonoBehaviour {
 					GameObject tmp = enemiesInRange[cnt] as GameObject;
 
 					if(tmp){
-						tmp.BroadcastMessage("KillPlayer");
+						tmp.BroadcastMessage("Detonate");
 					}else{
 						enemiesInRange.Remove(tmp);
 					}
