@@ -1323,7 +1323,7 @@ public class SpawnPoint : MonoBehaviour {
                 }
                 isDisabled = false;
 
-                player.GetComponent<PlayerDamageReceiver>().Detonate();
+                playerGO.GetComponent<PlayerDamageReceiver>().Detonate();
                 gameState = "END";
             }
             break;
