@@ -633,6 +633,14 @@ public class SpawnPoint : MonoBehaviour {
         logLevel = level;
         gameState = "STARTINGWAVES";
 
+        Global.ship_current_health = Global.harb_ship_starting_health;
+        Global.ship_current_damage = Global.harb_ship_starting_damage;
+        Global.ship_current_walkspeed = Global.harb_ship_starting_walkspeed;
+        Global.ship_current_ROF = Global.harb_ship_starting_ROF;
+        Global.ship_current_droprate = Global.harb_ship_starting_droprate;
+        Global.boat_current_health = Global.harb_boat_starting_health;
+        Global.boat_current_walkspeed = Global.harb_boat_starting_walkspeed;
+
         if (PlayerPrefs.GetInt( "cont" + logLevel ) > 0) {
             score = PlayerPrefs.GetInt( logLevel + "currentscore" );
             Global.officer_current_health = PlayerPrefs.GetFloat("officer_current_health" + logLevel);
