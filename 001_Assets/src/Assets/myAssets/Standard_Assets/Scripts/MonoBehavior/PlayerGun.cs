@@ -28,7 +28,7 @@ public class PlayerGun : MonoBehaviour
     {
         player = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().GetPlayerObject();
         playerCamera = GameObject.Find("Camera").transform;
-        barrel = GameObject.Find("mobile_confed_barrel_pl").transform;
+        barrel = GameObject.Find("mounting").transform;
         gun = GameObject.Find("gun");
     }
 
