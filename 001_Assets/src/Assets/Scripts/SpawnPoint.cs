@@ -1597,6 +1597,10 @@ public class SpawnPoint : MonoBehaviour {
         Debug.Log("waves: " + waveCount + "    " + skirmishGroupNumber);
 
         SpawnCannon();
+        if(ship != null)
+            SpawnShip();
+        if(sharkShip != null)
+            SpawnSharkShip();
         SpawnSquad(false,null);
         if(waveCount%4 == 0){
             SpawnFriendly();
