@@ -633,13 +633,23 @@ public class SpawnPoint : MonoBehaviour {
         logLevel = level;
         gameState = "STARTINGWAVES";
 
-        Global.ship_current_health = Global.harb_ship_starting_health;
-        Global.ship_current_damage = Global.harb_ship_starting_damage;
-        Global.ship_current_walkspeed = Global.harb_ship_starting_walkspeed;
-        Global.ship_current_ROF = Global.harb_ship_starting_ROF;
-        Global.ship_current_droprate = Global.harb_ship_starting_droprate;
-        Global.boat_current_health = Global.harb_boat_starting_health;
-        Global.boat_current_walkspeed = Global.harb_boat_starting_walkspeed;
+        if(logLevel == "shark"){
+            Global.ship_current_health = Global.shark_ship_starting_health;
+            Global.ship_current_damage = Global.shark_ship_starting_damage;
+            Global.ship_current_walkspeed = Global.shark_ship_starting_walkspeed;
+            Global.ship_current_ROF = Global.shark_ship_starting_ROF;
+            Global.ship_current_droprate = Global.shark_ship_starting_droprate;
+            Global.boat_current_health = Global.shark_boat_starting_health;
+            Global.boat_current_walkspeed = Global.shark_boat_starting_walkspeed;
+        }else{
+            Global.ship_current_health = Global.harb_ship_starting_health;
+            Global.ship_current_damage = Global.harb_ship_starting_damage;
+            Global.ship_current_walkspeed = Global.harb_ship_starting_walkspeed;
+            Global.ship_current_ROF = Global.harb_ship_starting_ROF;
+            Global.ship_current_droprate = Global.harb_ship_starting_droprate;
+            Global.boat_current_health = Global.harb_boat_starting_health;
+            Global.boat_current_walkspeed = Global.harb_boat_starting_walkspeed;
+        }
 
         if (PlayerPrefs.GetInt( "cont" + logLevel ) > 0) {
             score = PlayerPrefs.GetInt( logLevel + "currentscore" );
