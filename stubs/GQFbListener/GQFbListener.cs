@@ -38,29 +38,30 @@ public class GQFbListener : MonoBehaviour
 
 	public void ReduceCannonAmmo ()
 	{
-		cannonAmmoUsed = Global.player_prev_ammo_amount - Global.player_ammo_amount;
-		Global.player_prev_ammo_amount = Global.player_ammo_amount;
-		Debug.Log ("Account: cannon ammo used " + cannonAmmoUsed);
+		cannonAmmoUsed = Used (ref Global.player_prev_ammo_amount, Global.player_ammo_amount, "cannon ammo");
 	}
 
 	public void ReduceGatlingAmmo ()
 	{
-		gatlingAmmoUsed = Global.player_prev_gatling_ammo_amount - Global.player_gatling_ammo_amount;
-		Global.player_prev_gatling_ammo_amount = Global.player_gatling_ammo_amount;
-		Debug.Log ("Account: gatling ammo used " + gatlingAmmoUsed);
+		gatlingAmmoUsed = Used (ref Global.player_prev_gatling_ammo_amount, Global.player_gatling_ammo_amount, "gatling ammo");
 	}
 
 	public void ReduceHealthPacks ()
 	{
-		healthPacksUsed = Global.player_prev_health_pack_amount - Global.player_health_pack_amount;
-		Global.player_prev_health_pack_amount = Global.player_health_pack_amount;
-		Debug.Log ("Account: health packs used " + healthPacksUsed);
+		healthPacksUsed = Used (ref Global.player_prev_health_pack_amount, Global.player_health_pack_amount, "health packs");
 	}
 
 	public void ReduceMortar ()
 	{
-		mortarUsed = Global.player_prev_mortar_amount - Global.player_mortar_amount;
-		Global.player_prev_mortar_amount = Global.player_mortar_amount;
-		Debug.Log ("Account: mortars used " + mortarUsed);
+		mortarUsed = Used (ref Global.player_prev_mortar_amount, Global.player_mortar_amount, "mortars");
+	}
+
+	// what was used since the last call; the account moves on to the current amount
+	static int Used (ref int prev, int now, string what)
+	{
+		int used = prev - now;
+		prev = now;
+		Debug.Log ("Account: " + what + " used " + used);
+		return used;
 	}
 }

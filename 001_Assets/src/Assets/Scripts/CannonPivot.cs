@@ -5,19 +5,14 @@ public class CannonPivot : MonoBehaviour {
     public Vector3 offset = new Vector3(0.0f, 2.0f, -6.0f);
 
     private Transform pivot;
-    private SpawnPoint spawnPoint;
 
     // Use this for initialization
     public void Start () {
-        spawnPoint = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>();
         Restarted();
     }
 
     public void Restarted () {
-        if (spawnPoint == null) {
-            spawnPoint = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>();
-        }
-        pivot = spawnPoint.GetPlayerObject().transform.Find("PivotPoint");
+        pivot = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().GetPlayerObject().transform.Find("PivotPoint");
     }
 
     public void LateUpdate () {

@@ -12,9 +12,6 @@ public class GameButtonControl : MonoBehaviour {
     }
 
     public void ReGetPlayer () {
-        if (spawnPoint == null) {
-            spawnPoint = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>();
-        }
         player = spawnPoint.GetPlayerObject();
 
         PlayerGun gun = player.GetComponent<PlayerGun>();

@@ -13,7 +13,6 @@ public class MouseOrbit : MonoBehaviour {
     public float xMaxLimit = 90.0f;
 
     private Transform pivot;
-    private SpawnPoint spawnPoint;
 
     private float x = 0.0f;
     private float y = 0.0f;
@@ -22,15 +21,11 @@ public class MouseOrbit : MonoBehaviour {
 
     // Use this for initialization
     public void Start () {
-        spawnPoint = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>();
         Restarted();
     }
 
     public void Restarted () {
-        if (spawnPoint == null) {
-            spawnPoint = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>();
-        }
-        pivot = spawnPoint.GetPlayerObject().transform.Find("PivotPoint");
+        pivot = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().GetPlayerObject().transform.Find("PivotPoint");
 
         Vector3 angles = pivot.rotation.eulerAngles;
         x = angles.y;
