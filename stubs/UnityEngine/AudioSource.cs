@@ -4,18 +4,15 @@ namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
 
-        // From Play until Stop (clips have no length here).
+        // From Play or PlayOneShot until Stop (clips have no length here).
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void PlayOneShot(AudioClip clip) { isPlaying = true; }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { isPlaying = true; }
     }
 }

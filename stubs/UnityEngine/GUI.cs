@@ -3,8 +3,9 @@ namespace UnityEngine
 {
     public static class GUI
     {
-        // Nothing is drawn; no one can click.
-        public static void Label(Rect position, string text) { }
+        // Nothing is drawn; no one can click. The stand-in's own lastLabel keeps the text last labelled, for the host.
+        public static string lastLabel;
+        public static void Label(Rect position, string text) { lastLabel = text; }
         public static bool Button(Rect position, string text) { return false; }
     }
 }
