@@ -47,7 +47,8 @@ public static class Program
                     case "axis": Input.SetAxis(string.Join(" ", w, 1, w.Length - 2), float.Parse(w[w.Length - 1], c)); break;
                     case "touch":
                         touchAt = new Vector2(float.Parse(w[1], c), float.Parse(w[2], c));
-                        Input.SetTouches(new Touch { position = touchAt, phase = TouchPhase.Began }); Host.Step(0.02f); Input.SetTouches(); break;
+                        Input.SetTouches(new Touch { position = touchAt, phase = TouchPhase.Began }); Host.Step(0.02f);
+                        Input.SetTouches(new Touch { position = touchAt, phase = TouchPhase.Ended }); Host.Step(0.02f); Input.SetTouches(); break;
                     case "drag":
                         Vector2 d = new Vector2(float.Parse(w[1], c), float.Parse(w[2], c));
                         touchAt += d;

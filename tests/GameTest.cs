@@ -44,7 +44,12 @@ public abstract class GameTest : IDisposable
     // Holds a button, key or touch for one frame.
     protected static void PressButton(string name) { Input.SetButton(name, true); Host.Step(0.02f); Input.SetButton(name, false); Host.Step(0.02f); }
     protected static void PressKey(KeyCode key) { Input.SetKey(key, true); Host.Step(0.02f); Input.SetKey(key, false); Host.Step(0.02f); }
-    protected static void Touch(float x, float y) { Input.SetTouches(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began }); Host.Step(0.02f); Input.SetTouches(); Host.Step(0.02f); }
+    protected static void Touch(float x, float y)
+    {
+        Input.SetTouches(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began }); Host.Step(0.02f);
+        Input.SetTouches(new Touch { position = new Vector2(x, y), phase = TouchPhase.Ended }); Host.Step(0.02f);
+        Input.SetTouches(); Host.Step(0.02f);
+    }
     protected static void Click(string name) { GameObject.Find(name).SendMessage("OnClick"); }
 
     public void Dispose()
