@@ -43,6 +43,17 @@ public class ComponentTests : GameTest
         Assert.Equal(new[] { "120", "0", "0", "45", "0", "0", "7" }, texts.Select(t => t.text));
     }
 
+    [Theory]
+    [InlineData(option.PerSecond, 0.02f, "fps: 50")]
+    [InlineData(option.PerFrame, 0.04f, "fps: 25")]
+    public void PhoneFpsShowsTheFrameRate(option mode, float frameTime, string shown)
+    {
+        new GameObject("fps").AddComponent<PhoneFPS>().PerSecond = mode;
+        for (int i = 0; i < 1.5f / frameTime; i++) Host.Step(frameTime);
+
+        Assert.Equal(shown, GUI.lastLabel);
+    }
+
     GattlingCannon Gatling()
     {
         GameObject bullet = Prefab("bullet");
