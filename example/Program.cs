@@ -24,6 +24,14 @@ public static class Program
             Global.SetVars(File.ReadAllText(args[2]));
             Global.SetLevels();
         }
+        // as the level select does: a level starts only with a life left (a new player starts full; lives come back with time)
+        new GameObject("LifeTimer").AddComponent<LifeTimerNew>();
+        Host.Step(0f);
+        if (PlayerPrefs.GetInt("lifeamount") <= 0)
+        {
+            Console.WriteLine("No lives left: a life comes back after a while.");
+            return 1;
+        }
         GameScene scene = SceneBuilder.Build(level);
         Console.WriteLine(scene.Hud());
 
