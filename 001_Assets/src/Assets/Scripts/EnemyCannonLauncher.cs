@@ -13,19 +13,26 @@ public class EnemyCannonLauncher : MonoBehaviour
         damage = dmg;
     }
 
-    public void Fire(Transform target)
+    public virtual void Fire(Transform target)
+    {
+        Launch(target.position);
+    }
+
+    protected EnemyCannonBallShip Launch(Vector3 aim)
     {
         Vector3 start = (muzzle != null) ? muzzle.position : transform.position;
 
         Rigidbody clone = (Rigidbody)Instantiate(projectile, start, transform.rotation);
-        clone.GetComponent<EnemyCannonBallShip>().SetDamage(damage);
+        EnemyCannonBallShip ball = clone.GetComponent<EnemyCannonBallShip>();
+        ball.SetDamage(damage);
 
-        // v = d / t - g * t / 2 lands the ball on the target after flightTime
-        clone.velocity = (target.position - start) / flightTime - Physics.gravity * (flightTime * 0.5f);
+        // v = d / t - g * t / 2 lands the ball on the aim point after flightTime
+        clone.velocity = (aim - start) / flightTime - Physics.gravity * (flightTime * 0.5f);
 
         if (GetComponent<Collider>() != null && clone.GetComponent<Collider>() != null)
         {
             Physics.IgnoreCollision(clone.GetComponent<Collider>(), GetComponent<Collider>());
         }
+        return ball;
     }
 }
