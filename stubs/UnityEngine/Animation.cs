@@ -12,7 +12,6 @@ namespace UnityEngine
 
         // The stand-in's own: the clip playing ("" when none).
         public string playing { get; private set; } = "";
-        public bool isPlaying { get { return playing != ""; } }
 
         // A clip's state; a name not seen before is added (the scene's clips are not known here).
         public AnimationState this[string name]
@@ -39,9 +38,7 @@ namespace UnityEngine
         }
         public bool Play(string animation) { playing = this[animation].name; return true; }
         public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
         public void Stop() { playing = ""; }
-        public void Stop(string name) { if (playing == name) playing = ""; }
 
         // A copy made field by field (Instantiate) gets its own states.
         List<AnimationState> States

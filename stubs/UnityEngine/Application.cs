@@ -6,9 +6,5 @@ namespace UnityEngine
         // The scene the host built (set by the host).
         public static string loadedLevelName = "";
         public static int targetFrameRate = -1;
-        // The stand-in's own: the last level LoadLevel asked for (the host loads it, or not).
-        public static string requestedLevel;
-
-        public static void LoadLevel(string name) { requestedLevel = name; }
     }
 }

@@ -4,6 +4,5 @@ namespace UnityEngine
     public class AudioListener : Behaviour
     {
         public static bool pause;
-        public static float volume = 1f;
     }
 }

@@ -13,6 +13,5 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { isPlaying = true; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { isPlaying = true; }
     }
 }

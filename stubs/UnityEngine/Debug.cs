@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         // One line on standard output each.
         public static void Log(object message) { Console.WriteLine(Text(message)); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + Text(message)); }
         public static void LogError(object message) { Console.WriteLine("Error: " + Text(message)); }
 
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }

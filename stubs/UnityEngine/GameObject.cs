@@ -10,9 +10,7 @@ namespace UnityEngine
         Transform m_transform;
         bool m_active = true;
         public int layer;
-        public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -20,10 +18,6 @@ namespace UnityEngine
             m_transform.m_gameObject = this;
             components.Add(m_transform);
             Host.scene.Add(this);
-        }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
         }
 
         public Transform transform { get { return m_transform; } }
@@ -76,23 +70,12 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t) return t;
             return default(T);
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
         public Component GetComponent(string type)
         {
             foreach (Component c in components)
                 for (Type t = c.GetType(); t != null; t = t.BaseType)
                     if (t.Name == type) return c;
             return null;
-        }
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components) if (c is T t) list.Add(t);
-            return list.ToArray();
         }
         // Depth first over this object and its children; only active objects count unless includeInactive.
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -125,7 +108,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -133,8 +115,6 @@ namespace UnityEngine
         }
 
         public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             if (!DeliverTree(methodName, parameter) && options == SendMessageOptions.RequireReceiver)

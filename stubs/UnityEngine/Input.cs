@@ -1,14 +1,13 @@
 // Stand-in for Unity's Input (UnityEngine): plain engine for running the scripts without Unity.
 // The host sets keys, buttons, axes and touches (Set*); Host.Step calls BeginFrame and EndFrame around each frame.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Input
     {
-        static readonly HashSet<KeyCode> keysSet = new HashSet<KeyCode>(), keysNow = new HashSet<KeyCode>(), keysBefore = new HashSet<KeyCode>();
-        static readonly HashSet<string> buttonsSet = new HashSet<string>(), buttonsNow = new HashSet<string>(), buttonsBefore = new HashSet<string>();
+        static readonly HashSet<KeyCode> keysSet = new HashSet<KeyCode>(), keysNow = new HashSet<KeyCode>();
+        static readonly HashSet<string> buttonsSet = new HashSet<string>(), buttonsNow = new HashSet<string>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly List<Touch> touchList = new List<Touch>();
         static Touch[] touchesNow = new Touch[0];
@@ -27,14 +26,12 @@ namespace UnityEngine
             touchList.Clear();
             if (touches != null) touchList.AddRange(touches);
         }
-        public static void SetMousePosition(Vector3 position) { mousePosition = position; }
 
         public static void Clear()
         {
-            keysSet.Clear(); keysNow.Clear(); keysBefore.Clear();
-            buttonsSet.Clear(); buttonsNow.Clear(); buttonsBefore.Clear();
+            keysSet.Clear(); keysNow.Clear();
+            buttonsSet.Clear(); buttonsNow.Clear();
             axes.Clear(); touchList.Clear(); touchesNow = new Touch[0];
-            mousePosition = Vector3.zero;
         }
 
         public static void BeginFrame()
@@ -46,8 +43,6 @@ namespace UnityEngine
 
         public static void EndFrame()
         {
-            keysBefore.Clear(); keysBefore.UnionWith(keysNow);
-            buttonsBefore.Clear(); buttonsBefore.UnionWith(buttonsNow);
             touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
             for (int i = 0; i < touchList.Count; i++)
             {
@@ -60,41 +55,14 @@ namespace UnityEngine
 
         // ---- Unity's members ----
 
-        public static Vector3 mousePosition { get; private set; }
-
         public static bool GetKey(KeyCode key) { return keysNow.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key) && !keysBefore.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return !keysNow.Contains(key) && keysBefore.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
-
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
         public static bool GetButton(string name) { return buttonsNow.Contains(name); }
-        public static bool GetButtonDown(string name) { return buttonsNow.Contains(name) && !buttonsBefore.Contains(name); }
-        public static bool GetButtonUp(string name) { return !buttonsNow.Contains(name) && buttonsBefore.Contains(name); }
 
         public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
 
         public static int touchCount { get { return touchesNow.Length; } }
         public static Touch[] touches { get { return (Touch[])touchesNow.Clone(); } }
         public static Touch GetTouch(int index) { return touchesNow[index]; }
-
-        // Unity's key names: "a", "1", "space", "escape", "return", "up", "left shift"...
-        static KeyCode KeyFromName(string name)
-        {
-            string n = name.Trim().ToLowerInvariant();
-            if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return KeyCode.Alpha0 + (n[0] - '0');
-            if (n == "up" || n == "down" || n == "left" || n == "right") n += "arrow";
-            if (n == "enter") n = "return";
-            n = n.Replace(" ", "");
-            KeyCode k;
-            if (Enum.TryParse(n, true, out k)) return k;
-            throw new ArgumentException("Input Key named: " + name + " is unknown");
-        }
     }
 }

@@ -13,10 +13,6 @@ namespace UnityEngine
         };
         static int nextFree = 10;
 
-        public int value { get; set; }
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
-
         public static int NameToLayer(string layerName)
         {
             int n;

@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public class Light : Behaviour
     {
-        public float intensity = 1f;
     }
 }

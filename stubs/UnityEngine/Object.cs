@@ -26,8 +26,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        public static Object Instantiate(Object original) { return Copy(original, false, default(Vector3), default(Quaternion)); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy(original, true, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Copy(original, false, default(Vector3), default(Quaternion)); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Copy(original, true, position, rotation); }
 
@@ -42,7 +40,6 @@ namespace UnityEngine
                         if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
             return null;
         }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
         // ---- copying (Instantiate) ----
         static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);

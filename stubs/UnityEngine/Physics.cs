@@ -46,11 +46,6 @@ namespace UnityEngine
         {
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, maxDistance, layerMask);
-        }
         // The nearest sphere (not one the ray starts inside) or the terrain seen from above.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
@@ -62,13 +57,11 @@ namespace UnityEngine
             foreach (Collider c in LiveColliders(layerMask))
             {
                 float t;
-                Vector3 normal;
                 var ground = c as TerrainCollider;
                 if (ground != null)
                 {
                     if (d.y >= 0f || origin.y < ground.surfaceY) continue;
                     t = (ground.surfaceY - origin.y) / d.y;
-                    normal = Vector3.up;
                 }
                 else
                 {
@@ -77,12 +70,11 @@ namespace UnityEngine
                     if (cc <= 0f || disc < 0f) continue;
                     t = -b - (float)Math.Sqrt(disc);
                     if (t < 0f) continue;
-                    normal = (origin + d * t - c.worldCenter).normalized;
                 }
                 if (t > best) continue;
                 best = t;
                 any = true;
-                hitInfo = new RaycastHit { point = origin + d * t, normal = normal, distance = t, collider = c };
+                hitInfo = new RaycastHit { collider = c };
             }
             return any;
         }
@@ -189,22 +181,17 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(e.a, "OnCollisionEnter", Hit(e.a, e.b, e.point, e.normal));
-                    Send(e.b, "OnCollisionEnter", Hit(e.b, e.a, e.point, -e.normal));
+                    Send(e.a, "OnCollisionEnter", Hit(e.point, e.normal));
+                    Send(e.b, "OnCollisionEnter", Hit(e.point, -e.normal));
                 }
             }
         }
 
-        static Collision Hit(Collider self, Collider other, Vector3 point, Vector3 normal)
+        static Collision Hit(Vector3 point, Vector3 normal)
         {
-            Rigidbody mine = self.attachedRigidbody, theirs = other.attachedRigidbody;
-            Vector3 v = (mine != null ? mine.velocity : Vector3.zero) - (theirs != null ? theirs.velocity : Vector3.zero);
             return new Collision
             {
-                collider = other,
-                rigidbody = theirs,
-                relativeVelocity = v,
-                contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } },
+                contacts = new[] { new ContactPoint { point = point, normal = normal } },
             };
         }
 

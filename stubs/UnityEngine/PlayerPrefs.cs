@@ -37,8 +37,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Prefs[key] = value ?? ""; Save(); }
 
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
 
         public static void Save()
         {

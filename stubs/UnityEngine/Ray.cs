@@ -8,6 +8,5 @@ namespace UnityEngine
         public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
 
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; m_direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + m_direction * distance; }
     }
 }

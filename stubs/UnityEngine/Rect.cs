@@ -1,6 +1,4 @@
 // Stand-in for Unity's Rect (UnityEngine): plain engine for running the scripts without Unity.
-using System.Globalization;
-
 namespace UnityEngine
 {
     public struct Rect
@@ -18,12 +16,6 @@ namespace UnityEngine
         public bool Contains(Vector3 point)
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public override string ToString()
-        {
-            CultureInfo c = CultureInfo.InvariantCulture;
-            return "(x:" + x.ToString("F2", c) + ", y:" + y.ToString("F2", c) + ", width:" + width.ToString("F2", c) + ", height:" + height.ToString("F2", c) + ")";
         }
     }
 }

@@ -3,9 +3,7 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
         // One material shared with whoever else uses it (Unity would copy it on first read of material).
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 }

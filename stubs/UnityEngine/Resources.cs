@@ -5,6 +5,5 @@ namespace UnityEngine
     {
         // No art ships with the scripts: nothing is found.
         public static Object Load(string path) { return null; }
-        public static Object Load(string path, System.Type systemTypeInstance) { return null; }
     }
 }

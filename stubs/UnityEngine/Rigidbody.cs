@@ -12,26 +12,15 @@ namespace UnityEngine
         Vector3 acceleration, angularAcceleration;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: acceleration += force / mass; break;
-                case ForceMode.Acceleration: acceleration += force; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-            }
-        }
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
+        public void AddForce(Vector3 force) { acceleration += force / mass; }
+        public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
 
         // The force at a point also turns the body (torque about its position, inertia taken as the mass).
-        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force)
+        public void AddForceAtPosition(Vector3 force, Vector3 position)
         {
-            AddForce(force, mode);
-            Vector3 turn = Vector3.Cross(position - transform.position, force) / mass;
-            if (mode == ForceMode.Force || mode == ForceMode.Acceleration) angularAcceleration += turn; else angularVelocity += turn;
+            AddForce(force);
+            angularAcceleration += Vector3.Cross(position - transform.position, force) / mass;
         }
 
         internal void Integrate(float h)

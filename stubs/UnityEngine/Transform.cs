@@ -1,10 +1,9 @@
 // Stand-in for Unity's Transform (UnityEngine): plain engine for running the scripts without Unity.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 m_localPosition;
         internal Quaternion m_localRotation = Quaternion.identity;
@@ -30,13 +29,8 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
         // Setting the parent keeps the world position, rotation and scale.
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, m_parent)) return;
@@ -56,9 +50,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
-        public int childCount { get { return m_children.Count; } }
-        public Transform GetChild(int index) { return m_children[index]; }
-        public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
         public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.parent = null; }
 
         // Direct children by name, "a/b/c" step by step; inactive children count.
@@ -77,8 +68,6 @@ namespace UnityEngine
             return t;
         }
 
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
