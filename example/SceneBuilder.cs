@@ -8,9 +8,7 @@ using UnityEngine;
 // A built level: its SpawnPoint and every object the builder named (found here even while inactive).
 public class GameScene
 {
-    public string level;
     public SpawnPoint spawnPoint;
-    public GameObject prefabs;
     public readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
 
     public GameObject Get(string name) { GameObject g; return objects.TryGetValue(name, out g) ? g : null; }
@@ -62,13 +60,12 @@ public static class SceneBuilder
     {
         Host.Reset();
         Application.loadedLevelName = level;
-        scene = new GameScene { level = level };
+        scene = new GameScene();
         bool naval = level == "harbour" || level == "shark";
         Host.BeginLoad();
 
         GameObject prefabRoot = Obj("Prefabs", null, Vector3.zero);
         prefabRoot.SetActive(false);
-        scene.prefabs = prefabRoot;
         Transform P = prefabRoot.transform;
 
         // ---- world ----
