@@ -15,17 +15,6 @@ public class CombatTests : GameTest
         return s;
     }
 
-    // The middle of the fire button: its transform's viewport position plus its pixel inset.
-    static void Touch(Vector2 at) { Touch(at.x, at.y); }
-
-    static Vector2 FireButtonCentre()
-    {
-        GUITexture gui = GameObject.Find("FireButton").GetComponent<GUITexture>();
-        Vector3 p = gui.transform.position;
-        Rect r = gui.pixelInset;
-        return new Vector2(p.x * Screen.width + r.x + r.width / 2, p.y * Screen.height + r.y + r.height / 2);
-    }
-
     [Fact]
     public void Fire1AndTheFireButtonFireOneBallAPressWithinTheRateOfFireAndFire1NotWhilePaused()
     {

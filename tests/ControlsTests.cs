@@ -189,6 +189,8 @@ public class ControlsTests : GameTest
         Assert.Equal(ammo - 1, Global.player_ammo_amount);
         Assert.True(enemy == null);
         Assert.Equal(mode == 1, Log.Contains("using inf ammo"));
+        Touch(FireButtonCentre());
+        Assert.Equal(ammo - 2, Global.player_ammo_amount);
     }
 
     [Fact]

@@ -50,6 +50,16 @@ public abstract class GameTest : IDisposable
         Input.SetTouches(new Touch { position = new Vector2(x, y), phase = TouchPhase.Ended }); Host.Step(0.02f);
         Input.SetTouches(); Host.Step(0.02f);
     }
+    protected static void Touch(Vector2 at) { Touch(at.x, at.y); }
+
+    // The middle of the fire button: its transform's viewport position plus its pixel inset.
+    protected static Vector2 FireButtonCentre()
+    {
+        GUITexture gui = GameObject.Find("FireButton").GetComponent<GUITexture>();
+        Vector3 p = gui.transform.position;
+        Rect r = gui.pixelInset;
+        return new Vector2(p.x * Screen.width + r.x + r.width / 2, p.y * Screen.height + r.y + r.height / 2);
+    }
     protected static void Click(string name) { GameObject.Find(name).SendMessage("OnClick"); }
 
     public void Dispose()

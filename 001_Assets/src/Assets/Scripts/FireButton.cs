@@ -66,7 +66,7 @@ public class FireButton : MonoBehaviour
 				// Check if finger is over a button
 				if (touch.phase == TouchPhase.Began && gui.HitTest (touch.position)) {
 					if (!fireHeld && !spawnPoint.CheckState ()) {
-						player.BroadcastMessage ("PlayerFire");
+						spawnPoint.GetPlayerObject ().BroadcastMessage ("PlayerFire");
 						fireHeld = true;
 					}
 
