@@ -1,8 +1,10 @@
 // Starts a level as Unity would and plays it on commands read from standard input, printing the HUD after each.
+// Leaving the level ends it at the level select, with the menu's scoreboard.
 // usage: Example LEVEL(mine|harbour|shark) [campaign|skirmish] [settings.json]
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -74,6 +76,14 @@ public static class Program
                 Console.WriteLine("bad command: " + e.Message);
             }
             Console.WriteLine(scene.Hud());
+            if (Global.currentScreen == "levelselect")
+            {
+                // the game left the level for the level select, where the menu's scoreboard shows the saved scores
+                TextMesh[] board = SceneBuilder.ScoreBoard();
+                Host.Step(0.02f);
+                Console.WriteLine("level select, saved scores: " + string.Join(" | ", board.Select(t => t.gameObject.name + " " + t.text)));
+                return 0;
+            }
         }
         return 0;
     }

@@ -426,6 +426,19 @@ public static class SceneBuilder
         return scene;
     }
 
+    // The menu's scoreboard, shown at the level select: its seven TextMeshes, each named after the level whose saved
+    // score it shows. Its Start fills them on the next frame.
+    public static TextMesh[] ScoreBoard()
+    {
+        ScoreBoardScript board = Obj("ScoreBoard", null, Vector3.zero).AddComponent<ScoreBoardScript>();
+        string[] levels = { "mine", "valley", "china", "harbour", "shark", "hill", "charge" };
+        TextMesh[] t = new TextMesh[levels.Length];
+        for (int i = 0; i < t.Length; i++) t[i] = Obj(levels[i], board.transform, new Vector3(0, -i, 0)).AddComponent<TextMesh>();
+        board.mineScore = t[0]; board.valScore = t[1]; board.crossScore = t[2]; board.harbScore = t[3];
+        board.sharkScore = t[4]; board.hillScore = t[5]; board.chargeScore = t[6];
+        return t;
+    }
+
     // ---- helpers ----
     static GameObject Obj(string name, Transform parent, Vector3 localPos)
     {

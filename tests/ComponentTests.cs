@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -30,17 +32,15 @@ public class ComponentTests : GameTest
     [Fact]
     public void ScoreBoardShowsEachLevelsSavedScore()
     {
+        // the example's menu scoreboard, after the level is left through the pause menu's exit
         PlayerPrefs.SetInt("minecurrentscore", 120);
         PlayerPrefs.SetInt("harbourcurrentscore", 45);
         PlayerPrefs.SetInt("chargecurrentscore", 7);
-        ScoreBoardScript board = new GameObject("ScoreBoard").AddComponent<ScoreBoardScript>();
-        TextMesh[] texts = new TextMesh[7];
-        for (int i = 0; i < 7; i++) texts[i] = new GameObject("score" + i).AddComponent<TextMesh>();
-        board.mineScore = texts[0]; board.valScore = texts[1]; board.crossScore = texts[2]; board.harbScore = texts[3];
-        board.sharkScore = texts[4]; board.hillScore = texts[5]; board.chargeScore = texts[6];
-        Host.Step(0.02f);
+        Console.SetIn(new StringReader("wait 1\nclick UseMenuButton\nclick InGameYes\nwait 5\n"));
 
-        Assert.Equal(new[] { "120", "0", "0", "45", "0", "0", "7" }, texts.Select(t => t.text));
+        Assert.Equal(0, Program.Main(new[] { "mine" }));
+        Assert.EndsWith("\nlevel select, saved scores: mine 120 | valley 0 | china 0 | harbour 45 | shark 0 | hill 0 | charge 7", Log.TrimEnd());
+        Assert.DoesNotContain("> wait 5", Log);
     }
 
     [Theory]
