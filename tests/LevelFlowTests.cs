@@ -91,6 +91,7 @@ public class LevelFlowTests : GameTest
         Assert.Equal("WAVE 2 INCOMING\n DEFEAT 5 GROUPS", s.Label("ingamemessageLabel"));
         Assert.Equal(157.5f, Global.officer_current_health);
         Assert.Equal(105f, Global.soldier_current_health);
+        Assert.Equal(105f, Global.cannon_current_damage);
     }
 
     [Fact]

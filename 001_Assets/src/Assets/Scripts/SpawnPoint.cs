@@ -893,7 +893,7 @@ public class SpawnPoint : MonoBehaviour {
                                     Global.soldier_current_ROF = Global.soldier_current_ROF * Global.mine_soldier_ROF_increase;
 
                                     Global.cannon_current_health = Global.cannon_current_health + Global.cannon_current_health * Global.mine_cannon_health_increase;
-                                    Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.mine_cannon_damage_increase;
+                                    Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.mine_cannon_damage_increase;
                                     Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + Global.cannon_current_walkspeed * Global.mine_cannon_walkspeed_increase;
                                     Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.mine_cannon_ROF_increase);
 
@@ -917,7 +917,7 @@ public class SpawnPoint : MonoBehaviour {
                                     Global.soldier_current_ROF = Global.soldier_current_ROF * Global.valley_soldier_ROF_increase;
 
                                     Global.cannon_current_health = Global.cannon_current_health + Global.cannon_current_health * Global.valley_cannon_health_increase;
-                                    Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.valley_cannon_damage_increase;
+                                    Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.valley_cannon_damage_increase;
                                     Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + Global.cannon_current_walkspeed * Global.valley_cannon_walkspeed_increase;
                                     Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.valley_cannon_ROF_increase);
 
@@ -940,7 +940,7 @@ public class SpawnPoint : MonoBehaviour {
                                     Global.soldier_current_ROF = Global.soldier_current_ROF * Global.cross_soldier_ROF_increase;
 
                                     Global.cannon_current_health = Global.cannon_current_health + Global.cannon_current_health * Global.cross_cannon_health_increase;
-                                    Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.cross_cannon_damage_increase;
+                                    Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.cross_cannon_damage_increase;
                                     Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + Global.cannon_current_walkspeed * Global.cross_cannon_walkspeed_increase;
                                     Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.cross_cannon_ROF_increase);
 
@@ -1002,7 +1002,7 @@ public class SpawnPoint : MonoBehaviour {
                                     Global.soldier_current_ROF = Global.soldier_current_ROF * Global.cross_soldier_ROF_increase;
 
                                     Global.cannon_current_health = Global.cannon_current_health + Global.cannon_current_health * Global.cross_cannon_health_increase;
-                                    Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.cross_cannon_damage_increase;
+                                    Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.cross_cannon_damage_increase;
                                     Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + Global.cannon_current_walkspeed * Global.cross_cannon_walkspeed_increase;
                                     Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.cross_cannon_ROF_increase);
 
@@ -1025,7 +1025,7 @@ public class SpawnPoint : MonoBehaviour {
                                     Global.soldier_current_ROF = Global.soldier_current_ROF * Global.cross_soldier_ROF_increase;
 
                                     Global.cannon_current_health = Global.cannon_current_health + Global.cannon_current_health * Global.cross_cannon_health_increase;
-                                    Global.cannon_current_damage = Global.cannon_current_health + Global.cannon_current_health * Global.cross_cannon_damage_increase;
+                                    Global.cannon_current_damage = Global.cannon_current_damage + Global.cannon_current_damage * Global.cross_cannon_damage_increase;
                                     Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + Global.cannon_current_walkspeed * Global.cross_cannon_walkspeed_increase;
                                     Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.cross_cannon_ROF_increase);
 
