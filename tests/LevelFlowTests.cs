@@ -117,6 +117,18 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
+    public void PastTheConfiguredWavesGroupsComeOnTheLastWaveTime()
+    {
+        PlayerPrefs.SetInt("contmine", 25);
+        GameScene s = StartLevel("mine");
+        s.spawnPoint.waveTimes[s.spawnPoint.waveTimes.Length - 1] = 3;
+        Host.Run(1.5f);
+        string groups = s.Label("WavesLeftLabel");
+        Host.Run(3.2f);
+        Assert.NotEqual(groups, s.Label("WavesLeftLabel"));
+    }
+
+    [Fact]
     public void KillsAddXpAndCrossingFiftyRaisesTheLevelAtThePause()
     {
         Global.currentXP = 49;

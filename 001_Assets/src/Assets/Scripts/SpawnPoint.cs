@@ -816,7 +816,7 @@ public class SpawnPoint : MonoBehaviour {
                             case 0:
                             if(currentWave > noInWaves.Length - 1)
                             {
-                                spawnTime = waveTimes[noInWaves[noInWaves.Length-1]];
+                                spawnTime = waveTimes[waveTimes.Length-1];
                             }
                             else
                             {
