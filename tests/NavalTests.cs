@@ -38,13 +38,15 @@ public class NavalTests : GameTest
         Global.harb_ship_starting_walkspeed = 30;
         Global.harb_boat_starting_walkspeed = 10;
         Global.mine_soldier_starting_walkspeed = 10;
-        Host.Run(30);
+        Host.Run(20);
         Assert.Single(Live("enemy_boat(Clone)"));
         Assert.Equal(3000, Global.player_total_health_current);
 
-        Host.Run(7);
-        GameObject guy = Live("boat_guy(Clone)").Single();
-        Assert.True(guy.transform.position.magnitude < 15);
+        // the ship launches a boat every 8 s once it has come in
+        Host.Run(5);
+        Assert.Equal(2, Live("enemy_boat(Clone)").Length);
+        Host.Run(4);
+        Assert.Contains(Live("boat_guy(Clone)"), guy => guy.transform.position.magnitude < 15);
         Assert.InRange(Global.player_total_health_current, 2900, 2995);
     }
 

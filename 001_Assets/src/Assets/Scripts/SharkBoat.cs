@@ -133,7 +133,7 @@ public class SharkBoat : MonoBehaviour {
 			seekState = DESTROYBOAT;
 			break;
 		case DESTROYBOAT:
-			elapsedTime = Time.time - startTime;
+			elapsedTime = Time.deltaTime * 1000f;
 			spawnTime -= elapsedTime;
 			if(spawnTime < 0)
 			{

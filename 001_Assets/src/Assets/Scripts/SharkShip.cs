@@ -64,7 +64,7 @@ public class SharkShip : MonoBehaviour {
 
 	// Update from Finite State Machine.
 	public void Update () {
-		elapsedTime = Time.time - startTime;
+		elapsedTime = Time.deltaTime * 1000f;
 		spawnBoatCountdown -= elapsedTime;
 		switch(seekState)
 		{

@@ -159,7 +159,7 @@ public class SeekerLoopingBoat : MonoBehaviour
 						lastUsedMan.Stop();
 					}
 
-					elapsedTime = Time.time - startTime;
+					elapsedTime = Time.deltaTime * 1000f;
 					spawnTime -= elapsedTime;
 					if (spawnTime < 0 && numberOfMen > 0)
 					{

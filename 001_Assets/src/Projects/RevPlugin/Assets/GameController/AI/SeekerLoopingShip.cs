@@ -151,7 +151,7 @@ public class SeekerLoopingShip : MonoBehaviour {
                 case ENDWAYPOINTREACHED:
 
                     //spawn boat
-                    elapsedTime = Time.time - startTime;
+                    elapsedTime = Time.deltaTime * 1000f;
 
                     spawnTime -= elapsedTime;
 
