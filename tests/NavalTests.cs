@@ -51,6 +51,20 @@ public class NavalTests : GameTest
     }
 
     [Fact]
+    public void ABoatThatComesNearThePlayerStopsThereAndLandsItsMen()
+    {
+        GameScene s = StartNaval("harbour");
+        Global.harb_boat_starting_walkspeed = 10;
+        for (int n = 1; n <= 3; n++) GameObject.Find("boatwaypoint" + n + "4").transform.position = Vector3.zero;
+        Host.Step(0.02f);
+        s.spawnPoint.SpawnBoat();
+        Host.Run(11);
+        GameObject boat = Live("enemy_boat(Clone)").Single();
+        Assert.InRange(boat.transform.position.magnitude, 14, 15);
+        Assert.Single(Live("boat_guy(Clone)"));
+    }
+
+    [Fact]
     public void SharkShipLaunchesSharkBoatsThatLandTheirMen()
     {
         StartNaval("shark");

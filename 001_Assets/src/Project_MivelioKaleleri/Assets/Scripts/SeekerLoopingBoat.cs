@@ -124,6 +124,8 @@ public class SeekerLoopingBoat : MonoBehaviour
 					}  
 					break;
 				case FIRING:
+					velocity = Vector3.zero;
+					seekState = ENDWAYPOINTREACHED;
 					break;
 				case RUNNING:
 					break;
