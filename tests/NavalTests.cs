@@ -76,6 +76,20 @@ public class NavalTests : GameTest
         Assert.All(men, m => Assert.InRange(m.transform.position.z, 5, 20));
     }
 
+    [Fact]
+    public void SharkBoatGuysWhoLandOutOfRangeShootFromTheirLandingSpot()
+    {
+        StartNaval("shark");
+        Global.shark_ship_starting_damage = 0;
+        Global.shark_boat_starting_walkspeed = 40;
+        for (int n = 1; n <= 3; n++) GameObject.Find("sharklanding" + n).transform.position += new Vector3(0, 0, 8);
+        Host.Run(30);
+        GameObject[] men = Live("shark_boat_guy(Clone)");
+        Assert.NotEmpty(men);
+        Assert.All(men, m => Assert.True(m.transform.position.magnitude > 15));
+        Assert.True(Global.player_total_health_current < 3000);
+    }
+
     [Theory]
     [InlineData("harbour", "enemy_ship", false, 10, "dead_ship(Clone)")]
     [InlineData("harbour", "enemy_ship", true, 30, "dead_ship(Clone)")]

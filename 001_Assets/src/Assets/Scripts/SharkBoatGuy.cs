@@ -94,6 +94,7 @@ public class SharkBoatGuy : MonoBehaviour {
 				velocity = GetComponent<Rigidbody>().velocity;
 				if (moveDirection.magnitude < 1) {
 					UnityEngine.Random.seed = (int)Time.time;
+					seekState = FIRING;
 				} else if(distFromPlayer.magnitude < 15)
 					{
 						seekState = FIRING;
