@@ -158,10 +158,11 @@ public class ControlsTests : GameTest
     }
 
     [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
-    public void RestartBringsAFullHealthCannonThatAimsAndFiresWithItsModeAndDamage(int mode)
+    [InlineData(0, "union")]
+    [InlineData(1, "russian")]
+    public void RestartBringsAFullHealthCannonThatAimsAndFiresWithItsModeAndDamage(int mode, string team)
     {
+        PlayerPrefs.SetString("team", team);
         GameScene s = StartLevel("mine", mode);
         Host.Run(0.5f);
         GameObject first = s.Player;
@@ -177,6 +178,7 @@ public class ControlsTests : GameTest
         Assert.Null(GameObject.Find("new_dead_cannon(Clone)"));
         Assert.False(s.Get("RestartScreen").GetComponent<TweenPosition>().playedForward);
         Assert.Equal(3, PlayerPrefs.GetInt("lifeamount"));
+        Assert.Equal(team, PlayerPrefs.GetString("team"));
 
         Mouse(0, -1, 3);
         Assert.Equal((20, 0), Aim());

@@ -509,6 +509,11 @@ public class SpawnPoint : MonoBehaviour {
                 playerMat.mainTexture = Resources.Load("french_infantry") as Texture;
                 enemyTeam = "union";
                 enemyTeamName = "british";
+            }else if(PlayerPrefs.GetString("team") == "russian"){
+                playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+                playerMat.mainTexture = Resources.Load("russian_infantry") as Texture;
+                enemyTeam = "confed";
+                enemyTeamName = "french";
             }else{
                 playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
                 playerMat.mainTexture = Resources.Load("union_infantry") as Texture;
