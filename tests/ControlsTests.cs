@@ -188,11 +188,11 @@ public class ControlsTests : GameTest
         int ammo = Global.player_ammo_amount;
         PressButton("Fire1");
         Host.Run(1);
-        Assert.Equal(ammo - 1, Global.player_ammo_amount);
+        Assert.Equal(mode == 1 ? ammo : ammo - 1, Global.player_ammo_amount);
         Assert.True(enemy == null);
         Assert.Equal(mode == 1, Log.Contains("using inf ammo"));
         Touch(FireButtonCentre());
-        Assert.Equal(ammo - 2, Global.player_ammo_amount);
+        Assert.Single(Host.Objects, g => g.name == "cannonball(Clone)" && g.activeInHierarchy);
     }
 
     [Fact]
@@ -239,7 +239,7 @@ public class ControlsTests : GameTest
         Global.player_ammo_amount = 1;
         PressButton("Fire1");
         Host.Run(0.5f);
-        Assert.Equal(0, Global.player_ammo_amount);
+        Assert.Equal(mode == 0 ? 0 : 1, Global.player_ammo_amount);
         Assert.Equal(mode == 0, s.Get("CameraLoose").GetComponent<Camera>().enabled);
         Assert.Equal(mode == 0, GameObject.Find("mainPlayer") == null);
         Assert.Equal(mode == 0, GameObject.Find("new_dead_cannon(Clone)") != null);

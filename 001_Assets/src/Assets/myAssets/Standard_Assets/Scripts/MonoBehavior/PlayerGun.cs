@@ -107,7 +107,6 @@ public class PlayerGun : MonoBehaviour
 
 
                 lastShot = Time.time;
-                Global.player_ammo_amount -= 1;
             }
         }
     }
