@@ -261,12 +261,14 @@ public static class SceneBuilder
         }
 
         GameObject officer = Walker("new_mobile_officer", P, 0.6f, 0.9f);
-        officer.AddComponent<SeekerLoopingOfficer>();
+        officer.AddComponent<SeekerLoopingOfficer>().loop = false;
         officer.AddComponent<MachineGun>();
         Receiver(officer.AddComponent<OfficerDamageReceiver>(), points, deadBody);
         CloneSpaces(officer, "cloneSpaceMid", "cloneSpaceLeft_01", "cloneSpaceRight_01", "cloneSpaceLeft_02");
         GameObject flagOfficer = Walker("new_mobile_flag_officer", P, 0.6f, 0.9f);
-        flagOfficer.AddComponent<SeekerLoopingOfficer>().isFlagMan = true;
+        SeekerLoopingOfficer flagMan = flagOfficer.AddComponent<SeekerLoopingOfficer>();
+        flagMan.isFlagMan = true;
+        flagMan.loop = false;
         flagOfficer.AddComponent<MachineGun>();
         Receiver(flagOfficer.AddComponent<OfficerDamageReceiver>(), points, deadBody);
         CloneSpaces(flagOfficer, "cloneSpaceMid", "cloneSpaceLeft_01", "cloneSpaceRight_01", "cloneSpaceLeft_02");

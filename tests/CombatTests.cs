@@ -134,6 +134,22 @@ public class CombatTests : GameTest
         Assert.Equal(2991, Global.player_total_health_current, 2);
     }
 
+    [Theory]
+    [InlineData(false, 1)]
+    [InlineData(true, 0)]
+    public void AnOfficerAtTheEndOfHisRouteFiresUnlessHisRouteLoops(bool loop, int state)
+    {
+        GameScene s = StartLevel("mine");
+        GameObject[] route = new GameObject[6];
+        for (int i = 0; i < 6; i++) route[i] = new GameObject("patrol" + i) { transform = { position = new Vector3(3 * i, 0, 40) } };
+        SeekerLoopingOfficer officer = Object.Instantiate(s.Get("new_mobile_officer"), route[0].transform.position, Quaternion.identity).GetComponent<SeekerLoopingOfficer>();
+        officer.loop = loop;
+        officer.SetWaypoint(route);
+        officer.SetSpeed(10);
+        Host.Run(8);
+        Assert.Equal(state, officer.GetState());
+    }
+
     [Fact]
     public void TheEnemyCannonsBallLandsBesideThePlayerAndHurtsHimAndTheHealthBarFollows()
     {

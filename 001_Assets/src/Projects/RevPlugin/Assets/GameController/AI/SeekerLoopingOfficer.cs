@@ -112,12 +112,12 @@ public class SeekerLoopingOfficer : MonoBehaviour {
                                 target.z = waypoint[currentWaypoint].position.z + Random.Range(-5.0f, 5.0f);
                                 Random.seed = (int)Time.time;
                             }
-                            else if(isFlagMan)
+                            else if(!loop && isFlagMan)
                             {
                                 seekState = ENDWAYPOINTREACHED;
 								GetComponent<Animation>().CrossFade("stand");
                             }
-                            else
+                            else if(!loop)
                             {
                                 seekState = FIRING;
 								GetComponent<Animation>().CrossFade("stand-fire");
