@@ -77,16 +77,15 @@ public class NavalTests : GameTest
     }
 
     [Fact]
-    public void SharkBoatGuysWhoLandOutOfRangeShootFromTheirLandingSpot()
+    public void ASharkBoatGuyWhoLandsOutOfRangeShootsFromHisLandingSpot()
     {
-        StartNaval("shark");
-        Global.shark_ship_starting_damage = 0;
-        Global.shark_boat_starting_walkspeed = 40;
+        GameScene s = StartNaval("shark");
+        Global.mine_soldier_starting_walkspeed = 10;
         for (int n = 1; n <= 3; n++) GameObject.Find("sharklanding" + n).transform.position += new Vector3(0, 0, 8);
-        Host.Run(30);
-        GameObject[] men = Live("shark_boat_guy(Clone)");
-        Assert.NotEmpty(men);
-        Assert.All(men, m => Assert.True(m.transform.position.magnitude > 15));
+        Host.Step(0.02f);
+        s.spawnPoint.SpawnSharkBoatGuy(new Vector3(0, 0, 40));
+        Host.Run(4);
+        Assert.InRange(Live("shark_boat_guy(Clone)").Single().transform.position.magnitude, 15, 23);
         Assert.True(Global.player_total_health_current < 3000);
     }
 
