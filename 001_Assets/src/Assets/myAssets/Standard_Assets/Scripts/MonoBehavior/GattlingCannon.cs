@@ -80,15 +80,15 @@ public class GattlingCannon : MonoBehaviour {
         if (!isInvert)
         {
             y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
-            y -= Input.GetAxis("Vertical") * xSpeed * 0.01f;
+            y -= Input.GetAxis("Vertical") * ySpeed * 0.01f;
         }
         else
         {
             y += Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
-            y += Input.GetAxis("Vertical") * xSpeed * 0.01f;
+            y += Input.GetAxis("Vertical") * ySpeed * 0.01f;
         }
 
-        y = ClampAngle(y, xMinLimit, xMaxLimit);
+        y = ClampAngle(y, yMinLimit, yMaxLimit);
         x = ClampAngle2(x, -25, 25);
 
         Quaternion rotation = Quaternion.Euler(y - angleTweak, x, 0);
