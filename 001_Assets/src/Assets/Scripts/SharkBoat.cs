@@ -110,19 +110,19 @@ public class SharkBoat : MonoBehaviour {
 
 			boatSpawn = target;
 			boatSpawn.x += UnityEngine.Random.Range(-6.0f, 6.0f);
-			boatSpawn.y += UnityEngine.Random.Range(-6.0f, 6.0f);
+			boatSpawn.z += UnityEngine.Random.Range(-6.0f, 6.0f);
 			GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().SpawnSharkBoatGuy(boatSpawn);
 
 			boatSpawn.x += UnityEngine.Random.Range(-6.0f, 6.0f);
-			boatSpawn.y += UnityEngine.Random.Range(-6.0f, 6.0f);
+			boatSpawn.z += UnityEngine.Random.Range(-6.0f, 6.0f);
 			GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().SpawnSharkBoatGuy(boatSpawn);
 
 			boatSpawn.x += UnityEngine.Random.Range(-6.0f, 6.0f);
-			boatSpawn.y += UnityEngine.Random.Range(-6.0f, 6.0f);
+			boatSpawn.z += UnityEngine.Random.Range(-6.0f, 6.0f);
 			GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().SpawnSharkBoatGuy(boatSpawn);
 
 			boatSpawn.x += UnityEngine.Random.Range(-6.0f, 6.0f);
-			boatSpawn.y += UnityEngine.Random.Range(-6.0f, 6.0f);
+			boatSpawn.z += UnityEngine.Random.Range(-6.0f, 6.0f);
 			GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().SpawnSharkBoatGuy(boatSpawn);
 
 			Destroy(manOne);
