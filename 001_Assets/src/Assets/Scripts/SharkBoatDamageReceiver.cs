@@ -69,9 +69,11 @@ public class SharkBoatDamageReceiver : MonoBehaviour {
 			}
 			
 			GameObject clone2 = null;
+			Vector3 hitPosition = explosionPosition;
 			
 			for(int i = 0; i < GetComponent<SharkBoat>().GetNumOfMen(); i++)
 			{
+				explosionPosition = hitPosition;
 				clone2 = Instantiate(halfMan, transform.position, transform.rotation) as GameObject;
 				
 				if (explosionPosition.x < 1 && explosionPosition.x >= 0) {
