@@ -58,8 +58,11 @@ public class OfficerDamageReceiver : MonoBehaviour
         GameObject tempSpawn = GameObject.Find("SpawnPoint");
         tempSpawn.GetComponent<SpawnPoint>().IncreaseScore(killScore);
 
-        GameObject tempCombo = (GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
-        Destroy(tempCombo, 5);
+        if (pointsCombo != null)
+        {
+            GameObject tempCombo = (GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
+            Destroy(tempCombo, 5);
+        }
 
         if (torsoGib != null){
 
