@@ -5,6 +5,7 @@ public class EnemyShipLauncher : EnemyCannonLauncher
 {
     private bool hasPreviousHit = false;
     private Vector3 previousHit;
+    private Vector3 previousAim;
 
     public void SetPreviousHit(ContactPoint contact)
     {
@@ -14,12 +15,13 @@ public class EnemyShipLauncher : EnemyCannonLauncher
 
     public override void Fire(Transform target)
     {
-        // correct the aim by the last miss
+        // correct the last aim by the last miss
         Vector3 aim = target.position;
         if (hasPreviousHit)
         {
-            aim = target.position + (target.position - previousHit);
+            aim = previousAim + (target.position - previousHit);
         }
+        previousAim = aim;
 
         Launch(aim).SetOwner(gameObject);
     }
