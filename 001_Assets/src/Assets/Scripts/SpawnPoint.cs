@@ -1210,7 +1210,7 @@ public class SpawnPoint : MonoBehaviour {
                         if( PlayerPrefs.GetInt("grp.20minewavescomplete") != 1 )
                             PlayerPrefs.SetInt("grp.20minewavescomplete",1);
                         break;
-                    case "cross":
+                    case "china":
                         if( PlayerPrefs.GetInt("20crosswavescomplete") != 1 )
                             PlayerPrefs.SetInt("20crosswavescomplete",1);
                         break;
@@ -1918,7 +1918,7 @@ public class SpawnPoint : MonoBehaviour {
             case 0:
                 GameObject enemyShip = Instantiate(sharkShip,sharkShipSpawnPos.position, Quaternion.identity) as GameObject;
                 enemyShip.GetComponent<EnemyShipLauncher>().SetDamage( Global.ship_current_damage );
-                enemyShip.GetComponent<SharkShip>().SetSpeed( Global.shark_ship_starting_walkspeed );
+                enemyShip.GetComponent<SharkShip>().SetSpeed( Global.ship_current_walkspeed );
                 enemyShip.GetComponent<SharkShip>().SetInterval( Global.ship_current_droprate );
                 enemyShip.GetComponent<ShipDamageReceiver>().SetHitPoints( Global.ship_current_health );
                 break;
@@ -2337,7 +2337,9 @@ public class SpawnPoint : MonoBehaviour {
 
                 fbListener.UpdateCoins( Global.player_cannon_coins, Global.currentXP, Global.currentLevel );
 
-                heyzap.HideBanner();
+                if( !isTesting ){
+                    heyzap.HideBanner();
+                }
 
                 break;
             case "MenuPauseAferWave":
@@ -2379,7 +2381,9 @@ public class SpawnPoint : MonoBehaviour {
 
                 fbListener.UpdateCoins( Global.player_cannon_coins, Global.currentXP, Global.currentLevel );
 
-                heyzap.HideBanner();
+                if( !isTesting ){
+                    heyzap.HideBanner();
+                }
 
                 break;
             case "ContinueWave":
