@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Input
     {
-        static readonly HashSet<KeyCode> keysSet = new HashSet<KeyCode>(), keysNow = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keysSet = new HashSet<KeyCode>(), keysNow = new HashSet<KeyCode>(), keysBefore = new HashSet<KeyCode>();
         static readonly HashSet<string> buttonsSet = new HashSet<string>(), buttonsNow = new HashSet<string>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly List<Touch> touchList = new List<Touch>();
@@ -29,13 +29,14 @@ namespace UnityEngine
 
         public static void Clear()
         {
-            keysSet.Clear(); keysNow.Clear();
+            keysSet.Clear(); keysNow.Clear(); keysBefore.Clear();
             buttonsSet.Clear(); buttonsNow.Clear();
             axes.Clear(); touchList.Clear(); touchesNow = new Touch[0];
         }
 
         public static void BeginFrame()
         {
+            keysBefore.Clear(); keysBefore.UnionWith(keysNow);
             keysNow.Clear(); keysNow.UnionWith(keysSet);
             buttonsNow.Clear(); buttonsNow.UnionWith(buttonsSet);
             touchesNow = touchList.ToArray();
@@ -56,6 +57,9 @@ namespace UnityEngine
         // ---- Unity's members ----
 
         public static bool GetKey(KeyCode key) { return keysNow.Contains(key); }
+
+        // Only in the first frame the key is held.
+        public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key) && !keysBefore.Contains(key); }
 
         public static bool GetButton(string name) { return buttonsNow.Contains(name); }
 

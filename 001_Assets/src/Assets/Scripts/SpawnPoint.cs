@@ -1387,7 +1387,7 @@ public class SpawnPoint : MonoBehaviour {
     public void LateUpdate()
     {
         if (!isTesting){
-            if ( Input.GetKey(KeyCode.M) || Input.GetKey(KeyCode.Escape) )
+            if ( Input.GetKeyDown(KeyCode.M) || Input.GetKeyDown(KeyCode.Escape) )
             {
                 PressedButton("MenuPause");
                 persistPanelTween.Play();
@@ -1396,7 +1396,7 @@ public class SpawnPoint : MonoBehaviour {
         }
         else
         {
-            if ( Input.GetKey(KeyCode.M) )
+            if ( Input.GetKeyDown(KeyCode.M) )
             {
                 PressedButton("MenuPause");
                 persistPanelTween.Play();
