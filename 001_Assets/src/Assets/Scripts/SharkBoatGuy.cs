@@ -93,7 +93,6 @@ public class SharkBoatGuy : MonoBehaviour {
 				moveDirection.z =  target.z - transform.position.z;
 				velocity = GetComponent<Rigidbody>().velocity;
 				if (moveDirection.magnitude < 1) {
-					UnityEngine.Random.seed = (int)Time.time;
 					seekState = FIRING;
 				} else if(distFromPlayer.magnitude < 15)
 					{

@@ -1749,7 +1749,6 @@ public class SpawnPoint : MonoBehaviour {
         GameObject newsquadmember = null;
 
         float randomWayPoint = Mathf.Round(Random.Range(0.0f,2.0f));
-        Random.seed = (int)Time.time;
 
         switch((int)randomWayPoint)
         {
@@ -1788,7 +1787,6 @@ public class SpawnPoint : MonoBehaviour {
         squadOfficer.transform.Rotate(0f, 180f, 0f);
         squadOfficer.GetComponent<OfficerDamageReceiver>().SetHitPoints( Global.officer_current_health );
         float tmpfloat = Random.Range(minRange,maxRange);
-        Random.seed = (int)Time.time;
 
         if ( Screen.width <= 480 ){
             newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity) as GameObject;
@@ -1990,7 +1988,6 @@ public class SpawnPoint : MonoBehaviour {
         float randomWayPoint = 0.0f;
 
         randomWayPoint = Mathf.Round(Random.Range(0.0f,2.0f));
-        Random.seed = (int)Time.time;
 
         switch ((int)randomWayPoint)
         {
@@ -2030,7 +2027,6 @@ public class SpawnPoint : MonoBehaviour {
         float randomWayPoint = 0.0f;
 
         randomWayPoint = Mathf.Round(Random.Range(0.0f,2.0f));
-        Random.seed = (int)Time.time;
 
         switch ((int)randomWayPoint)
         {
@@ -2092,7 +2088,6 @@ public class SpawnPoint : MonoBehaviour {
     public void GrabSquadWaypoints()
     {
         float randomWayPoint = Mathf.Round(Random.Range(0.0f,3.0f));
-        Random.seed = (int)Time.time;
 
         switch ((int)randomWayPoint)
         {

@@ -84,7 +84,6 @@ public class SeekerLoopingBoatGuy : MonoBehaviour
 							{
 								target.x = waypoint[currentWaypoint].position.x + UnityEngine.Random.Range(-5.0f, 5.0f);
 								target.z = waypoint[currentWaypoint].position.z + UnityEngine.Random.Range(-5.0f, 5.0f);
-								UnityEngine.Random.seed = (int)(Time.time);
 							}
 						}
 						else if (distFromPlayer.magnitude < 15.0f)

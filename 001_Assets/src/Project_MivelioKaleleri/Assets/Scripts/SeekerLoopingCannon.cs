@@ -85,7 +85,6 @@ public class SeekerLoopingCannon : MonoBehaviour
 							{
 								target.x = waypoint[currentWaypoint].position.x + UnityEngine.Random.Range(-2.0f, 2.0f);
 								target.z = waypoint[currentWaypoint].position.z + UnityEngine.Random.Range(-2.0f, 2.0f);
-								UnityEngine.Random.seed = (int)(Time.time);
 							}
 						}
 						else

@@ -93,7 +93,6 @@ public class SeekerLoopingCav : MonoBehaviour
 						{
 							nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
 							nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
-							UnityEngine.Random.seed = (int)(Time.time);
 						}
 					}
 					if (currentWaypoint < waypoint.Length && officer != null)
@@ -148,7 +147,6 @@ public class SeekerLoopingCav : MonoBehaviour
 							{
 								nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
 								nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
-								UnityEngine.Random.seed = (int)(Time.time);
 							}
 						}
 						else

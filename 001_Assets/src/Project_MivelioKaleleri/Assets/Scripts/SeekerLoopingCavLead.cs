@@ -93,7 +93,6 @@ public class SeekerLoopingCavLead : MonoBehaviour
 							{
 								target.x = waypoint[currentWaypoint].position.x;
 								target.z = waypoint[currentWaypoint].position.z;
-								UnityEngine.Random.seed = (int)(Time.time);
 							}
 							else
 							{

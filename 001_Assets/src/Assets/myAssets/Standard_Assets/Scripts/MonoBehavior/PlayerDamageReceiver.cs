@@ -62,7 +62,6 @@ public class PlayerDamageReceiver : MonoBehaviour
             forceBarrels.y = Random.Range(0f, 20.5f);
             forceBarrels.z = - Random.Range(0f, 20.5f);
 
-            Random.seed = 34224552;
 
             clone1.GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity + forceBarrels;
             clone1.angularVelocity = GetComponent<Rigidbody>().angularVelocity + forceBarrels;

@@ -148,7 +148,6 @@ public class SeekerLoopingClone : MonoBehaviour {
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + Random.Range(-10.0f, 10.0f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + Random.Range(-10.0f, 10.0f);
-                                Random.seed = (int)Time.time;
                             }
                             else
                             {
@@ -244,7 +243,6 @@ public class SeekerLoopingClone : MonoBehaviour {
 
                                 GetComponent<AudioSource>().PlayOneShot(musketFireSnd);
 
-                                Random.seed = (int)Time.time;
 
                                 GetComponent<AudioSource>().pitch = Random.Range(0.9f, 1.1f);
 
@@ -360,7 +358,6 @@ public class SeekerLoopingClone : MonoBehaviour {
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + Random.Range(-10.0f, 10.0f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + Random.Range(-10.0f, 10.0f);
-                                Random.seed = (int)Time.time;
                             }
                             else
                             {

@@ -110,7 +110,6 @@ public class SeekerLoopingOfficer : MonoBehaviour {
                             {
                                 target.x = waypoint[currentWaypoint].position.x + Random.Range(-5.0f,5.0f);
                                 target.z = waypoint[currentWaypoint].position.z + Random.Range(-5.0f, 5.0f);
-                                Random.seed = (int)Time.time;
                             }
                             else if(!loop && isFlagMan)
                             {
@@ -208,7 +207,6 @@ public class SeekerLoopingOfficer : MonoBehaviour {
 
                                 GetComponent<AudioSource>().PlayOneShot(gunFire);
 
-								Random.seed = (int)Time.time;
 								
 								GetComponent<AudioSource>().pitch = Random.Range (0.9f,1.1f);
 
