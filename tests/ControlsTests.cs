@@ -183,7 +183,7 @@ public class ControlsTests : GameTest
         Mouse(0, -1, 3);
         Assert.Equal((20, 0), Aim());
         Assert.Equal(player.transform.Find("PivotPoint").rotation, s.Get("Camera").transform.rotation);
-        GameObject enemy = (GameObject)Object.Instantiate(s.Get("new_mobile_officer"), new Vector3(0, 0, 12), Quaternion.identity);
+        GameObject enemy = Object.Instantiate(s.Get("new_mobile_officer"), new Vector3(0, 0, 12), Quaternion.identity);
         enemy.GetComponent<SeekerLoopingOfficer>().enabled = false;
         int ammo = Global.player_ammo_amount;
         PressButton("Fire1");

@@ -49,14 +49,14 @@ public class BoatDamageReceiver : MonoBehaviour {
 
 		if (pointsCombo != null)
 		{
-			GameObject hold = Instantiate(pointsCombo, transform.position, Quaternion.identity) as GameObject;
+			GameObject hold = Instantiate(pointsCombo, transform.position, Quaternion.identity);
 			Destroy(hold, 5);
 		}
 
 		if(deadReplacement != null)
 		{
 			Rigidbody clone;
-			clone = Instantiate(deadReplacement, transform.position, transform.rotation) as Rigidbody;
+			clone = Instantiate(deadReplacement, transform.position, transform.rotation);
 		}
 	}
 }

@@ -21,7 +21,7 @@ public class CannonBall : MonoBehaviour
 
         ContactPoint contact = collision.contacts[0];
         Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
-        GameObject explo = (GameObject)Instantiate(explosion, contact.point, rotation);
+        GameObject explo = Instantiate(explosion, contact.point, rotation);
         Explosion exploScript = explo.GetComponent<Explosion>();
         exploScript.SetDamage(damage);
         exploScript.radius = Global.player_explosion_radius_current;

@@ -71,13 +71,13 @@ public class DamageReceiver : MonoBehaviour
 
 		if(torsoGib != null)
 		{
-			GameObject a = (GameObject)Instantiate(torsoGib,transform.position,transform.rotation);
+			GameObject a = Instantiate(torsoGib,transform.position,transform.rotation);
 			a.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f,10f), Random.Range(5f,10f), Random.Range(5f,10f));
-			a = (GameObject)Instantiate(headGib,transform.position,transform.rotation);
+			a = Instantiate(headGib,transform.position,transform.rotation);
 			a.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f,10f), Random.Range(5f,10f), Random.Range(5f,10f));
-			a = (GameObject)Instantiate(legGib,transform.position,transform.rotation);
+			a = Instantiate(legGib,transform.position,transform.rotation);
 			a.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f,10f), Random.Range(5f,10f), Random.Range(5f,10f));
-			a = (GameObject)Instantiate(armGib,transform.position,transform.rotation);
+			a = Instantiate(armGib,transform.position,transform.rotation);
 			a.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f,10f), Random.Range(5f,10f), Random.Range(5f,10f));
 
 		}
@@ -100,12 +100,12 @@ public class DamageReceiver : MonoBehaviour
         if (deadReplacement != null)
         {
             Rigidbody clone;
-            clone = Instantiate(deadReplacement, transform.position, transform.rotation) as Rigidbody;
+            clone = Instantiate(deadReplacement, transform.position, transform.rotation);
 
             GameObject clone2 = null;
             if (musketReplace != null)
             {
-                clone2 = Instantiate(musketReplace, transform.position, transform.rotation) as GameObject;
+                clone2 = Instantiate(musketReplace, transform.position, transform.rotation);
             }
 
 

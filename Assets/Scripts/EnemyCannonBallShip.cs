@@ -27,7 +27,7 @@ public class EnemyCannonBallShip : MonoBehaviour
 
         ContactPoint contact = collision.contacts[0];
 		Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
-		GameObject explo = (GameObject)Instantiate (explosion, contact.point, rotation);
+		GameObject explo = Instantiate (explosion, contact.point, rotation);
 		explo.GetComponent<Explosion>().SetDamage(damage);
 
         if (owner != null)

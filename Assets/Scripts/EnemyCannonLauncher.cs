@@ -22,7 +22,7 @@ public class EnemyCannonLauncher : MonoBehaviour
     {
         Vector3 start = (muzzle != null) ? muzzle.position : transform.position;
 
-        Rigidbody clone = (Rigidbody)Instantiate(projectile, start, transform.rotation);
+        Rigidbody clone = Instantiate(projectile, start, transform.rotation);
         EnemyCannonBallShip ball = clone.GetComponent<EnemyCannonBallShip>();
         ball.SetDamage(damage);
 

@@ -141,7 +141,7 @@ public class SharkBoat : MonoBehaviour {
 				
 				if (deadReplacement != null) {
 					Rigidbody clone;
-					clone = Instantiate(deadReplacement, transform.position, transform.rotation) as Rigidbody;
+					clone = Instantiate(deadReplacement, transform.position, transform.rotation);
 				}
 				Destroy(gameObject);
 			}

@@ -57,7 +57,7 @@ public class SharkBoatDamageReceiver : MonoBehaviour {
 		
 		GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().BoatMoney();
 		
-		GameObject hold = Instantiate(pointsCombo, transform.position, Quaternion.identity) as GameObject;
+		GameObject hold = Instantiate(pointsCombo, transform.position, Quaternion.identity);
 		Destroy(hold, 5);
 		
 		if (isGuys) {
@@ -65,7 +65,7 @@ public class SharkBoatDamageReceiver : MonoBehaviour {
 			if(deadReplacement != null)
 			{
 				Rigidbody clone;
-				clone = Instantiate(deadReplacement, transform.position, transform.rotation) as Rigidbody;
+				clone = Instantiate(deadReplacement, transform.position, transform.rotation);
 			}
 			
 			GameObject clone2 = null;
@@ -74,7 +74,7 @@ public class SharkBoatDamageReceiver : MonoBehaviour {
 			for(int i = 0; i < GetComponent<SharkBoat>().GetNumOfMen(); i++)
 			{
 				explosionPosition = hitPosition;
-				clone2 = Instantiate(halfMan, transform.position, transform.rotation) as GameObject;
+				clone2 = Instantiate(halfMan, transform.position, transform.rotation);
 				
 				if (explosionPosition.x < 1 && explosionPosition.x >= 0) {
 					explosionPosition.x = explosionPower;

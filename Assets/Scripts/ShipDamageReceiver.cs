@@ -57,13 +57,13 @@ public class ShipDamageReceiver : MonoBehaviour {
 
 		GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().ShipMoney();
 
-		GameObject hold = Instantiate(pointsCombo, transform.position, Quaternion.identity) as GameObject;
+		GameObject hold = Instantiate(pointsCombo, transform.position, Quaternion.identity);
 		Destroy(hold, 5);
 
 		if(deadReplacement != null)
 		{
 			Rigidbody clone;
-			clone = Instantiate(deadReplacement, transform.position, transform.rotation) as Rigidbody;
+			clone = Instantiate(deadReplacement, transform.position, transform.rotation);
 		}
 	}
 }

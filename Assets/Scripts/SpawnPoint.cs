@@ -376,33 +376,33 @@ public class SpawnPoint : MonoBehaviour {
         endWaveTimeout = true;
 
         if(PlayerPrefs.GetString("team") == "confederate"){
-            playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+            playerGO = Instantiate(player,playerPos.position,playerRot);
             playerMat.mainTexture = Resources.Load("confederate_infantry") as Texture;
             enemyTeam = "union";
             enemyTeamName = "union";
         }else if(PlayerPrefs.GetString("team") == "union"){
-            playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+            playerGO = Instantiate(player,playerPos.position,playerRot);
             playerMat.mainTexture = Resources.Load("union_infantry") as Texture;
             enemyTeam = "confed";
             enemyTeamName = "confederate";
         }else if(PlayerPrefs.GetString("team") == "british"){
-            playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+            playerGO = Instantiate(player,playerPos.position,playerRot);
             playerMat.mainTexture = Resources.Load("british_infantry") as Texture;
             enemyTeam = "confed";
             enemyTeamName = "french";
         }else if(PlayerPrefs.GetString("team") == "french"){
 
-            playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+            playerGO = Instantiate(player,playerPos.position,playerRot);
             playerMat.mainTexture = Resources.Load("french_infantry") as Texture;
             enemyTeam = "union";
             enemyTeamName = "british";
         }else if(PlayerPrefs.GetString("team") == "russian"){
-            playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+            playerGO = Instantiate(player,playerPos.position,playerRot);
             playerMat.mainTexture = Resources.Load("russian_infantry") as Texture;
             enemyTeam = "confed";
             enemyTeamName = "french";
         }else{
-            playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+            playerGO = Instantiate(player,playerPos.position,playerRot);
             playerMat.mainTexture = Resources.Load("union_infantry") as Texture;
             enemyTeam = "confed";
             enemyTeamName = "confederate";
@@ -490,32 +490,32 @@ public class SpawnPoint : MonoBehaviour {
             endWaveTimeout = true;
 
             if(PlayerPrefs.GetString("team") == "confederate"){
-                playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+                playerGO = Instantiate(player,playerPos.position,playerRot);
                 playerMat.mainTexture = Resources.Load("confederate_infantry") as Texture;
                 enemyTeam = "union";
                 enemyTeamName = "union";
             }else if(PlayerPrefs.GetString("team") == "union"){
-                playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+                playerGO = Instantiate(player,playerPos.position,playerRot);
                 playerMat.mainTexture = Resources.Load("union_infantry") as Texture;
                 enemyTeam = "confed";
                 enemyTeamName = "confederate";
             }else if(PlayerPrefs.GetString("team") == "british"){
-                playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+                playerGO = Instantiate(player,playerPos.position,playerRot);
                 playerMat.mainTexture = Resources.Load("british_infantry") as Texture;
                 enemyTeam = "confed";
                 enemyTeamName = "french";
             }else if(PlayerPrefs.GetString("team") == "french"){
-                playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+                playerGO = Instantiate(player,playerPos.position,playerRot);
                 playerMat.mainTexture = Resources.Load("french_infantry") as Texture;
                 enemyTeam = "union";
                 enemyTeamName = "british";
             }else if(PlayerPrefs.GetString("team") == "russian"){
-                playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+                playerGO = Instantiate(player,playerPos.position,playerRot);
                 playerMat.mainTexture = Resources.Load("russian_infantry") as Texture;
                 enemyTeam = "confed";
                 enemyTeamName = "french";
             }else{
-                playerGO = Instantiate(player,playerPos.position,playerRot) as GameObject;
+                playerGO = Instantiate(player,playerPos.position,playerRot);
                 playerMat.mainTexture = Resources.Load("union_infantry") as Texture;
                 enemyTeam = "confed";
                 enemyTeamName = "confederate";
@@ -1417,20 +1417,20 @@ public class SpawnPoint : MonoBehaviour {
 
             case 2:
             {
-                GameObject dk = Instantiate(doubleKillCombo, lastImpactPoint, Quaternion.identity) as GameObject;
+                GameObject dk = Instantiate(doubleKillCombo, lastImpactPoint, Quaternion.identity);
                 Destroy(dk,3.0f);
                 score += 200;
 
                 if(Global.triplegains)
                 {
                     Global.player_cannon_coins += 3;
-                    GameObject threedollar = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject threedollar = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(threedollar,3.0f);
 
                 }else
                 {
                     Global.player_cannon_coins += 1;
-                    GameObject onedollar = Instantiate(oneDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject onedollar = Instantiate(oneDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(onedollar,3.0f);
                 }
 
@@ -1455,19 +1455,19 @@ public class SpawnPoint : MonoBehaviour {
 
             case 3:
             {
-                GameObject tdk = Instantiate(tripleKillCombo, lastImpactPoint, Quaternion.identity) as GameObject;
+                GameObject tdk = Instantiate(tripleKillCombo, lastImpactPoint, Quaternion.identity);
                 Destroy(tdk,3.0f);
                 score += 300;
 
                 if(Global.triplegains)
                 {
                     Global.player_cannon_coins += 6;
-                    GameObject sixdollar = Instantiate(sixDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject sixdollar = Instantiate(sixDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(sixdollar,3.0f);
                 }else
                 {
                     Global.player_cannon_coins += 2;
-                    GameObject twodollar = Instantiate(twoDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject twodollar = Instantiate(twoDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(twodollar,3.0f);
                 }
 
@@ -1492,20 +1492,20 @@ public class SpawnPoint : MonoBehaviour {
 
             case 4:
             {
-                GameObject qdk = Instantiate(quadKillCombo, lastImpactPoint, Quaternion.identity) as GameObject;
+                GameObject qdk = Instantiate(quadKillCombo, lastImpactPoint, Quaternion.identity);
                 Destroy(qdk,3.0f);
                 score += 400;
 
                 if(Global.triplegains)
                 {
                     Global.player_cannon_coins += 12;
-                    GameObject twelvedollar = Instantiate(twelveDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject twelvedollar = Instantiate(twelveDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(twelvedollar,3.0f);
 
                 }else
                 {
                     Global.player_cannon_coins += 4;
-                    GameObject threedollar = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject threedollar = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(threedollar,3.0f);
                 }
 
@@ -1530,20 +1530,20 @@ public class SpawnPoint : MonoBehaviour {
 
             case 5: case 6: case 7: case 8:
             {
-                GameObject edk = Instantiate(epicKillCombo, lastImpactPoint, Quaternion.identity) as GameObject;
+                GameObject edk = Instantiate(epicKillCombo, lastImpactPoint, Quaternion.identity);
                 Destroy(edk,3.0f);
                 score += 500;
 
                 if(Global.triplegains)
                 {
                     Global.player_cannon_coins += 15;
-                    GameObject fifteendollar = Instantiate(fifteenDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject fifteendollar = Instantiate(fifteenDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(fifteendollar,3.0f);
 
                 }else
                 {
                     Global.player_cannon_coins += 5;
-                    GameObject fivedollar = Instantiate(fiveDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                    GameObject fivedollar = Instantiate(fiveDollar, lastImpactPoint, Quaternion.identity);
                     Destroy(fivedollar,3.0f);
                 }
 
@@ -1568,19 +1568,19 @@ public class SpawnPoint : MonoBehaviour {
 
         if(difference >= 9)
         {
-            GameObject ldk = Instantiate(legKillCombo, lastImpactPoint, Quaternion.identity) as GameObject;
+            GameObject ldk = Instantiate(legKillCombo, lastImpactPoint, Quaternion.identity);
             Destroy(ldk,3.0f);
             score += 1000;
 
             if(Global.triplegains)
             {
                 Global.player_cannon_coins += 30;
-                GameObject thirtydollar = Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                GameObject thirtydollar = Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity);
                 Destroy(thirtydollar,3.0f);
             } else
             {
                 Global.player_cannon_coins += 10;
-                GameObject tendollar = Instantiate(tenDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+                GameObject tendollar = Instantiate(tenDollar, lastImpactPoint, Quaternion.identity);
                 Destroy(tendollar,3.0f);
             }
 
@@ -1665,23 +1665,23 @@ public class SpawnPoint : MonoBehaviour {
         Debug.Log("SpawnCavalry");
 
 
-        cavlead = Instantiate(cavalryLead,cavalryWayPointPos.transform.position, Quaternion.identity) as GameObject;
+        cavlead = Instantiate(cavalryLead,cavalryWayPointPos.transform.position, Quaternion.identity);
         cavlead.GetComponent<SeekerLoopingCavLead>().SetWaypoint(cavalryWayPoints);
         cavlead.GetComponent<SeekerLoopingCavLead>().SetSpeed(Global.cavalry_current_walkspeed);
         cavlead.GetComponent<CavDamageReceiver>().SetHitPoints(Global.cavalry_current_health);
-        cavclone = Instantiate(cavalary, cavlead.transform.Find("cloneSpaceMid").position, Quaternion.identity) as GameObject;
+        cavclone = Instantiate(cavalary, cavlead.transform.Find("cloneSpaceMid").position, Quaternion.identity);
         cavclone.GetComponent<SeekerLoopingCav>().SetWaypointClone(cavlead.transform.Find("cloneSpaceMid"));
         cavclone.GetComponent<SeekerLoopingCav>().SetOfficer(cavlead,0.0f);
         cavclone.GetComponent<SeekerLoopingCav>().SetSpeed(Global.cavalry_current_walkspeed);
         cavclone.GetComponent<CavDamageReceiver>().SetHitPoints(Global.cavalry_current_health);
 
-        cavclone = Instantiate(cavalary, cavlead.transform.Find("cloneSpaceLeft_03").position, Quaternion.identity) as GameObject;
+        cavclone = Instantiate(cavalary, cavlead.transform.Find("cloneSpaceLeft_03").position, Quaternion.identity);
         cavclone.GetComponent<SeekerLoopingCav>().SetWaypointClone(cavlead.transform.Find("cloneSpaceLeft_03"));
         cavclone.GetComponent<SeekerLoopingCav>().SetOfficer(cavlead,0.0f);
         cavclone.GetComponent<SeekerLoopingCav>().SetSpeed(Global.cavalry_current_walkspeed);
         cavclone.GetComponent<CavDamageReceiver>().SetHitPoints(Global.cavalry_current_health);
 
-        cavclone = Instantiate(cavalary, cavlead.transform.Find("cloneSpaceRight_02").position, Quaternion.identity) as GameObject;
+        cavclone = Instantiate(cavalary, cavlead.transform.Find("cloneSpaceRight_02").position, Quaternion.identity);
         cavclone.GetComponent<SeekerLoopingCav>().SetWaypointClone(cavlead.transform.Find("cloneSpaceRight_02"));
         cavclone.GetComponent<SeekerLoopingCav>().SetOfficer(cavlead,0.0f);
         cavclone.GetComponent<SeekerLoopingCav>().SetSpeed(Global.cavalry_current_walkspeed);
@@ -1694,17 +1694,17 @@ public class SpawnPoint : MonoBehaviour {
     public void SpawnInfantaryHat(GameObject obj){
         GameObject hat;
         if(enemyTeamName == "french"){
-            hat = Instantiate(hatKepi) as GameObject;
+            hat = Instantiate(hatKepi);
             hat.transform.parent = obj.transform.Find("root/waist/chest/neck/head/hat").transform;
             hat.transform.localPosition = Vector3.zero;
             hat.transform.localRotation = new Quaternion(0f,0f,0f,1f);
         }else if(enemyTeamName == "russian"){
-            hat = Instantiate(hatRussFur) as GameObject;
+            hat = Instantiate(hatRussFur);
             hat.transform.parent = obj.transform.Find("root/waist/chest/neck/head/hat").transform;
             hat.transform.localPosition = Vector3.zero;
             hat.transform.localRotation = new Quaternion(0f,0f,0f,1f);
         }else{
-            hat = Instantiate(infantaryHat) as GameObject;
+            hat = Instantiate(infantaryHat);
             hat.transform.parent = obj.transform.Find("root/waist/chest/neck/head/hat").transform;
             hat.transform.localPosition = Vector3.zero;
             hat.transform.localRotation = new Quaternion(0f,0f,0f,1f);
@@ -1714,17 +1714,17 @@ public class SpawnPoint : MonoBehaviour {
     public void SpawnFriendlyInfantaryHat(GameObject obj){
         GameObject hat;
         if(PlayerPrefs.GetString("team") == "french"){
-            hat = Instantiate(hatKepi) as GameObject;
+            hat = Instantiate(hatKepi);
             hat.transform.parent = obj.transform.Find("root/waist/chest/neck/head/hat").transform;
             hat.transform.localPosition = Vector3.zero;
             hat.transform.localRotation = new Quaternion(0f,0f,0f,1f);
         }else if(PlayerPrefs.GetString("team") == "russian"){
-            hat = Instantiate(hatRussFur) as GameObject;
+            hat = Instantiate(hatRussFur);
             hat.transform.parent = obj.transform.Find("root/waist/chest/neck/head/hat").transform;
             hat.transform.localPosition = Vector3.zero;
             hat.transform.localRotation = new Quaternion(0f,0f,0f,1f);
         }else{
-            hat = Instantiate(infantaryHat) as GameObject;
+            hat = Instantiate(infantaryHat);
             hat.transform.parent = obj.transform.Find("root/waist/chest/neck/head/hat").transform;
             hat.transform.localPosition = Vector3.zero;
             hat.transform.localRotation = new Quaternion(0f,0f,0f,1f);
@@ -1754,9 +1754,9 @@ public class SpawnPoint : MonoBehaviour {
         {
             case 0:
             if(init){
-                squadOfficer = Instantiate(flagOfficer,pos.position, Quaternion.identity) as GameObject;
+                squadOfficer = Instantiate(flagOfficer,pos.position, Quaternion.identity);
             }else{
-                squadOfficer = Instantiate(flagOfficer,squadWaypointPos.transform.position, Quaternion.identity) as GameObject;
+                squadOfficer = Instantiate(flagOfficer,squadWaypointPos.transform.position, Quaternion.identity);
             }
             break;
             
@@ -1764,11 +1764,11 @@ public class SpawnPoint : MonoBehaviour {
             {
                 
                 if(init){
-                    squadOfficer = Instantiate(officer,pos.position, Quaternion.identity) as GameObject;
+                    squadOfficer = Instantiate(officer,pos.position, Quaternion.identity);
                     squadOfficer.GetComponent<MachineGun>().IncreaseDamage( Global.officer_current_damage );
                     squadOfficer.GetComponent<MachineGun>().SetROF( Global.officer_current_ROF );
                 }else{
-                    squadOfficer = Instantiate(officer,squadWaypointPos.transform.position, Quaternion.identity) as GameObject;
+                    squadOfficer = Instantiate(officer,squadWaypointPos.transform.position, Quaternion.identity);
                     squadOfficer.GetComponent<MachineGun>().IncreaseDamage( Global.officer_current_damage );
                     squadOfficer.GetComponent<MachineGun>().SetROF( Global.officer_current_ROF );
                 }
@@ -1789,7 +1789,7 @@ public class SpawnPoint : MonoBehaviour {
         float tmpfloat = Random.Range(minRange,maxRange);
 
         if ( Screen.width <= 480 ){
-            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity) as GameObject;
+            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetWaypointClone(squadOfficer.transform.Find("cloneSpaceLeft_01"));
             newsquadmember.GetComponent<SeekerLoopingClone>().SetOfficer(squadOfficer,tmpfloat,false);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetSpeed( Global.soldier_current_walkspeed );
@@ -1799,7 +1799,7 @@ public class SpawnPoint : MonoBehaviour {
             newsquadmember.GetComponent<MachineGun>().SetROF( Global.soldier_current_ROF );
             SpawnInfantaryHat(newsquadmember);
 
-            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceRight_01").position, Quaternion.identity) as GameObject;
+            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceRight_01").position, Quaternion.identity);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetWaypointClone(squadOfficer.transform.Find("cloneSpaceRight_01"));
             newsquadmember.GetComponent<SeekerLoopingClone>().SetOfficer(squadOfficer,tmpfloat,false);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetSpeed( Global.soldier_current_walkspeed );
@@ -1812,7 +1812,7 @@ public class SpawnPoint : MonoBehaviour {
             killTarget += 3;
         }
         else{
-            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceMid").position, Quaternion.identity) as GameObject;
+            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceMid").position, Quaternion.identity);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetWaypointClone(squadOfficer.transform.Find("cloneSpaceMid"));
             newsquadmember.GetComponent<SeekerLoopingClone>().SetOfficer(squadOfficer,tmpfloat,false);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetSpeed( Global.soldier_current_walkspeed );
@@ -1822,7 +1822,7 @@ public class SpawnPoint : MonoBehaviour {
             newsquadmember.GetComponent<MachineGun>().SetROF( Global.soldier_current_ROF );
             SpawnInfantaryHat(newsquadmember);
 
-            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceRight_01").position, Quaternion.identity) as GameObject;
+            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceRight_01").position, Quaternion.identity);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetWaypointClone(squadOfficer.transform.Find("cloneSpaceRight_01"));
             newsquadmember.GetComponent<SeekerLoopingClone>().SetOfficer(squadOfficer,tmpfloat,false);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetSpeed( Global.soldier_current_walkspeed );
@@ -1832,7 +1832,7 @@ public class SpawnPoint : MonoBehaviour {
             newsquadmember.GetComponent<MachineGun>().SetROF( Global.soldier_current_ROF );
             SpawnInfantaryHat(newsquadmember);
 
-            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity) as GameObject;
+            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceLeft_01").position, Quaternion.identity);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetWaypointClone(squadOfficer.transform.Find("cloneSpaceLeft_01"));
             newsquadmember.GetComponent<SeekerLoopingClone>().SetOfficer(squadOfficer,tmpfloat,false);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetSpeed( Global.soldier_current_walkspeed );
@@ -1842,7 +1842,7 @@ public class SpawnPoint : MonoBehaviour {
             newsquadmember.GetComponent<MachineGun>().SetROF( Global.soldier_current_ROF );
             SpawnInfantaryHat(newsquadmember);
 
-            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceLeft_02").position, Quaternion.identity) as GameObject;
+            newsquadmember = Instantiate(squadMember,squadOfficer.transform.Find("cloneSpaceLeft_02").position, Quaternion.identity);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetWaypointClone(squadOfficer.transform.Find("cloneSpaceLeft_02"));
             newsquadmember.GetComponent<SeekerLoopingClone>().SetOfficer(squadOfficer,tmpfloat,false);
             newsquadmember.GetComponent<SeekerLoopingClone>().SetSpeed( Global.soldier_current_walkspeed );
@@ -1859,7 +1859,7 @@ public class SpawnPoint : MonoBehaviour {
     public void SpawnFriendly(){
 
         if(friendlyPosCount < friendlyPositions.Length){
-            GameObject troops = Instantiate(friendlyTroopPrefab, friendlyPositions[friendlyPosCount].position, friendlyPositions[friendlyPosCount].rotation) as GameObject;
+            GameObject troops = Instantiate(friendlyTroopPrefab, friendlyPositions[friendlyPosCount].position, friendlyPositions[friendlyPosCount].rotation);
             SpawnFriendlyInfantaryHat(troops.transform.Find("new_mobile_infantary1").gameObject);
             SpawnFriendlyInfantaryHat(troops.transform.Find("new_mobile_infantary2").gameObject);
             SpawnFriendlyInfantaryHat(troops.transform.Find("new_mobile_infantary3").gameObject);
@@ -1873,7 +1873,7 @@ public class SpawnPoint : MonoBehaviour {
         if(!isCannon && enemyCannon != null)
         {
             GrabCannonWayPoints();
-            GameObject cannon = Instantiate(enemyCannon,cannonWayPointPos.transform.position, Quaternion.identity) as GameObject;
+            GameObject cannon = Instantiate(enemyCannon,cannonWayPointPos.transform.position, Quaternion.identity);
             cannon.GetComponent<SeekerLoopingCannon>().SetWaypoint(cannonWayPoints);
             cannon.GetComponent<SeekerLoopingCannon>().SetSpeed( Global.cannon_current_walkspeed );
             cannon.GetComponent<SeekerLoopingCannon>().SetROF(Global.cannon_current_ROF);
@@ -1897,7 +1897,7 @@ public class SpawnPoint : MonoBehaviour {
             shipWayPoints[3] = GameObject.Find("shipwaypoint13");
             shipWayPoints[4] = GameObject.Find("shipwaypoint14");
             
-            GameObject enemyShip = Instantiate(ship,shipSpawnPos.transform.position, Quaternion.identity) as GameObject;
+            GameObject enemyShip = Instantiate(ship,shipSpawnPos.transform.position, Quaternion.identity);
             enemyShip.GetComponent<SeekerLoopingShip>().SetWaypoint(shipWayPoints);
             enemyShip.GetComponent<EnemyShipLauncher>().SetDamage( Global.ship_current_damage );
             enemyShip.GetComponent<SeekerLoopingShip>().SetSpeed( Global.ship_current_walkspeed );
@@ -1914,7 +1914,7 @@ public class SpawnPoint : MonoBehaviour {
         switch ((int)randomSharkDirection)
         {
             case 0:
-                GameObject enemyShip = Instantiate(sharkShip,sharkShipSpawnPos.position, Quaternion.identity) as GameObject;
+                GameObject enemyShip = Instantiate(sharkShip,sharkShipSpawnPos.position, Quaternion.identity);
                 enemyShip.GetComponent<EnemyShipLauncher>().SetDamage( Global.ship_current_damage );
                 enemyShip.GetComponent<SharkShip>().SetSpeed( Global.ship_current_walkspeed );
                 enemyShip.GetComponent<SharkShip>().SetInterval( Global.ship_current_droprate );
@@ -1922,7 +1922,7 @@ public class SpawnPoint : MonoBehaviour {
                 break;
             
             case 1:
-                GameObject enemyShip2 = Instantiate(sharkShip2,sharkShipSpawnPos2.position, Quaternion.identity) as GameObject;
+                GameObject enemyShip2 = Instantiate(sharkShip2,sharkShipSpawnPos2.position, Quaternion.identity);
                 enemyShip2.GetComponent<EnemyShipLauncher>().SetDamage( Global.ship_current_damage );
                 enemyShip2.GetComponent<SharkShip>().SetSpeed( Global.ship_current_walkspeed );
                 enemyShip2.GetComponent<SharkShip>().SetInterval( Global.ship_current_droprate );
@@ -1936,7 +1936,7 @@ public class SpawnPoint : MonoBehaviour {
     public void SpawnBoat()
     {
         GrabBoatWaypoints();
-        GameObject enemyBoat = Instantiate(boat,boatWayPointPos.transform.position, Quaternion.identity) as GameObject;
+        GameObject enemyBoat = Instantiate(boat,boatWayPointPos.transform.position, Quaternion.identity);
         enemyBoat.GetComponent<SeekerLoopingBoat>().SetWaypoint(boatWayPoints, boatguyWayPoints);
         enemyBoat.GetComponent<SeekerLoopingBoat>().SetSpeed( Global.boat_current_walkspeed );
         enemyBoat.GetComponent<BoatDamageReceiver>().SetHitPoints( Global.boat_current_health );
@@ -1945,7 +1945,7 @@ public class SpawnPoint : MonoBehaviour {
 
     public void SpawnSharkBoat(Transform sharkPoint)
     {
-        GameObject enemyBoat = Instantiate(sharkBoat,sharkPoint.position,Quaternion.identity) as GameObject;
+        GameObject enemyBoat = Instantiate(sharkBoat,sharkPoint.position,Quaternion.identity);
         killTarget+=1;
         enemyBoat.GetComponent<SharkBoat>().SetSpeed( Global.boat_current_walkspeed );
         enemyBoat.GetComponent<SharkBoatDamageReceiver>().SetHitPoints( Global.boat_current_health );
@@ -1953,7 +1953,7 @@ public class SpawnPoint : MonoBehaviour {
 
     public void SpawnBoatGuy(Transform[] points)
     {
-        GameObject enemyBoatGuy = Instantiate(boatGuy,points[0].transform.position,Quaternion.identity) as GameObject;
+        GameObject enemyBoatGuy = Instantiate(boatGuy,points[0].transform.position,Quaternion.identity);
         enemyBoatGuy.GetComponent<SeekerLoopingBoatGuy>().SetWaypoint(points);
         enemyBoatGuy.GetComponent<SeekerLoopingBoatGuy>().SetSpeed( Global.soldier_current_walkspeed );
         enemyBoatGuy.GetComponent<DamageReceiverBoatGuy>().SetHitPoints( Global.soldier_current_health );
@@ -1964,7 +1964,7 @@ public class SpawnPoint : MonoBehaviour {
 
     public void SpawnSharkBoatGuy(Vector3 pos)
     {
-        GameObject enemyBoatGuy = Instantiate(sharkBoatGuy,pos,Quaternion.identity) as GameObject;
+        GameObject enemyBoatGuy = Instantiate(sharkBoatGuy,pos,Quaternion.identity);
         enemyBoatGuy.GetComponent<SharkBoatGuy>().SetSpeed( Global.soldier_current_walkspeed );
         enemyBoatGuy.GetComponent<DamageReceiverBoatGuy>().SetHitPoints( Global.soldier_current_health );
         enemyBoatGuy.GetComponent<MachineGun>().IncreaseDamage( Global.soldier_current_damage );
@@ -2234,12 +2234,12 @@ public class SpawnPoint : MonoBehaviour {
         if(Global.triplegains)
         {
             Global.player_cannon_coins += 30;
-            GameObject thirtydollar = Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+            GameObject thirtydollar = Instantiate(thirtyDollar, lastImpactPoint, Quaternion.identity);
             Destroy(thirtydollar,3.0f);
         } else
         {
             Global.player_cannon_coins += 10;
-            GameObject tendollar = Instantiate(tenDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+            GameObject tendollar = Instantiate(tenDollar, lastImpactPoint, Quaternion.identity);
             Destroy(tendollar,3.0f);
         }
     }
@@ -2249,12 +2249,12 @@ public class SpawnPoint : MonoBehaviour {
         if(Global.triplegains)
         {
             Global.player_cannon_coins += 12;
-            GameObject twelvedollar = Instantiate(twelveDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+            GameObject twelvedollar = Instantiate(twelveDollar, lastImpactPoint, Quaternion.identity);
             Destroy(twelvedollar,3.0f);
         } else
         {
             Global.player_cannon_coins += 4;
-            GameObject threedollar = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity) as GameObject;
+            GameObject threedollar = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity);
             Destroy(threedollar,3.0f);
         }
     }

@@ -259,7 +259,7 @@ public class SeekerLoopingClone : MonoBehaviour {
                                 //we must reload the sniper
                                 if (musketFire != null)
                                 {
-                                    GameObject gob = (GameObject)Instantiate(musketFire, musketPos.position, transform.rotation);
+                                    GameObject gob = Instantiate(musketFire, musketPos.position, transform.rotation);
 
                                     Destroy(gob, 5);
                                 }

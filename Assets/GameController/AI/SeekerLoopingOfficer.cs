@@ -210,7 +210,7 @@ public class SeekerLoopingOfficer : MonoBehaviour {
 								
 								GetComponent<AudioSource>().pitch = Random.Range (0.9f,1.1f);
 
-                                GameObject gob = (GameObject)Instantiate(musketFire, musketPos.position, transform.rotation);
+                                GameObject gob = Instantiate(musketFire, musketPos.position, transform.rotation);
 
                                 Destroy(gob, 5);
                             }

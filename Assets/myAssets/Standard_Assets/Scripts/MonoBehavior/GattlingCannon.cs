@@ -53,8 +53,8 @@ public class GattlingCannon : MonoBehaviour {
 
         if(Input.GetButton("Fire1") && fireRate < 0){
 
-            GameObject temp = Instantiate(bullet, bulletSpawnPos.position, Quaternion.identity) as GameObject;
-            GameObject tempSound = Instantiate(gatSound, transform.position, Quaternion.identity) as GameObject;
+            GameObject temp = Instantiate(bullet, bulletSpawnPos.position, Quaternion.identity);
+            GameObject tempSound = Instantiate(gatSound, transform.position, Quaternion.identity);
 
             Vector3 spreadOne = new Vector3 (bulletSpawnPos.rotation.eulerAngles.x + Random.Range(-3f, 3f), bulletSpawnPos.rotation.eulerAngles.y + Random.Range(-3f, 3f), bulletSpawnPos.rotation.eulerAngles.z);
 

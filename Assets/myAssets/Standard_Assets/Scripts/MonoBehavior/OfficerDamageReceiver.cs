@@ -60,22 +60,22 @@ public class OfficerDamageReceiver : MonoBehaviour
 
         if (pointsCombo != null)
         {
-            GameObject tempCombo = (GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
+            GameObject tempCombo = Instantiate(pointsCombo, transform.position, Quaternion.identity);
             Destroy(tempCombo, 5);
         }
 
         if (torsoGib != null){
 
-            GameObject tempClone = (GameObject)Instantiate(torsoGib, transform.position, transform.rotation);
+            GameObject tempClone = Instantiate(torsoGib, transform.position, transform.rotation);
             tempClone.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f, 10f), Random.Range(5f, 10f), Random.Range(5f, 10f));
 
-            var headClone = (GameObject)Instantiate(headGib, transform.position, transform.rotation);
+            var headClone = Instantiate(headGib, transform.position, transform.rotation);
             headClone.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f, 10f), Random.Range(5f, 10f), Random.Range(5f, 10f));
 
-            var legClone = (GameObject)Instantiate(legGib, transform.position, transform.rotation);
+            var legClone = Instantiate(legGib, transform.position, transform.rotation);
             legClone.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f, 10f), Random.Range(5f, 10f), Random.Range(5f, 10f));
 
-            var armClone = (GameObject)Instantiate(armGib, transform.position, transform.rotation);
+            var armClone = Instantiate(armGib, transform.position, transform.rotation);
             armClone.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(5f, 10f), Random.Range(5f, 10f), Random.Range(5f, 10f));
         }
     }
@@ -92,7 +92,7 @@ public class OfficerDamageReceiver : MonoBehaviour
         if (pointsCombo != null)
         {
 
-            GameObject tempCombo = (GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
+            GameObject tempCombo = Instantiate(pointsCombo, transform.position, Quaternion.identity);
             Destroy(tempCombo, 5);
         }
         if (deadReplacement != null)
@@ -100,7 +100,7 @@ public class OfficerDamageReceiver : MonoBehaviour
             var clone = Instantiate(deadReplacement, transform.position, transform.rotation);
             GameObject weaponClone = null;
             if (weaponReplace != null){
-                weaponClone = Instantiate(weaponReplace, transform.position, transform.rotation) as GameObject;
+                weaponClone = Instantiate(weaponReplace, transform.position, transform.rotation);
             }
 
             if (explosionPosition.x < 1 && explosionPosition.x >= 0)

@@ -56,7 +56,7 @@ public class PlayerDamageReceiver : MonoBehaviour
             tempPos.x -= 1;
             tempTransform.position = tempPos;
 
-            GameObject pieces = (GameObject)Instantiate(cannonReplacement, transform.position, transform.rotation);
+            GameObject pieces = Instantiate(cannonReplacement, transform.position, transform.rotation);
             Vector3 forceBarrels = Vector3.zero;
             forceBarrels.x = - Random.Range(0f, 20.5f); 
             forceBarrels.y = Random.Range(0f, 20.5f);

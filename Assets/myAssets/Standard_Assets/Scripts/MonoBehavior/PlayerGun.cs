@@ -63,11 +63,11 @@ public class PlayerGun : MonoBehaviour
                 {
                     Global.ballsFired++;
                     projectileTransform = transform;
-                    clone = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
+                    clone = Instantiate(projectile, gun.transform.position, transform.rotation);
 
                     clone.GetComponent<CannonBall>().SetDamage(damage);
 
-                    GameObject tempSmoke = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
+                    GameObject tempSmoke = Instantiate(fireEffect, gun.transform.position, barrel.rotation);
                     Destroy(tempSmoke, 3);
 
                     vertSpeed = (int)(-barrel.localRotation.x * angleTweak);
@@ -90,11 +90,11 @@ public class PlayerGun : MonoBehaviour
             Debug.Log("using inf ammo");
             if (Time.time > Global.player_ROF_current + lastShot)
             {
-                clone = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
+                clone = Instantiate(projectile, gun.transform.position, transform.rotation);
 
                 clone.GetComponent<CannonBall>().SetDamage(damage);
 
-                GameObject tempSmoke = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
+                GameObject tempSmoke = Instantiate(fireEffect, gun.transform.position, barrel.rotation);
                 Destroy(tempSmoke, 3);
 
 
