@@ -124,7 +124,6 @@ public class SpawnPoint : MonoBehaviour {
 
     LifeTimerNew lifeTimer;
 
-    //---------------------------------------------new add-----------------
     public GameObject player;
     public Material playerMat;
     public GameObject hatStetson;

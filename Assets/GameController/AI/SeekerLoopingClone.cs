@@ -47,7 +47,6 @@ public class SeekerLoopingClone : MonoBehaviour {
 
    
 
-    /// ---- new additions ---- ///
     const int NEXTWAYPOINT = 0;
     const int FIRING = 1;
     const int RUNNING = 2;

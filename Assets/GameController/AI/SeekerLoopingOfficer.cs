@@ -29,7 +29,6 @@ public class SeekerLoopingOfficer : MonoBehaviour {
 
 
 
-    /// ---- new additions ---- ///
     const int NEXTWAYPOINT = 0;
     const int FIRING = 1;
     const int RUNNING = 2;

@@ -25,7 +25,6 @@ public class SeekerLoopingShip : MonoBehaviour {
     //AI state
     private GameObject player;
 
-    /// ---- new additions ---- ///
     const int NEXTWAYPOINT = 0;
     const int FIRING = 1;
     const int RUNNING = 2;
