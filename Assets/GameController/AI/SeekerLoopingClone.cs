@@ -423,7 +423,7 @@ public class SeekerLoopingClone : MonoBehaviour {
         isCrouch = crouch;
         officer = off;
         range = ran;
-        officerComp = officer.GetComponent<SeekerLoopingOfficer>(); ;
+        officerComp = officer.GetComponent<SeekerLoopingOfficer>();
         runAwayPoints = officer.GetComponent<SeekerLoopingOfficer>().GetWayPoints();
     }
 

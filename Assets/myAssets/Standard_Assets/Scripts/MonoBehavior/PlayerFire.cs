@@ -12,11 +12,6 @@ public class PlayerFire : MonoBehaviour
         spawnComp = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>();
     }
 
-    public PlayerFire()
-    {
-
-    }
-
     public void Update()
     {
 

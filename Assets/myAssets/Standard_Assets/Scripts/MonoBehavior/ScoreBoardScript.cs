@@ -10,11 +10,6 @@ public class ScoreBoardScript : MonoBehaviour
     public TextMesh hillScore;
     public TextMesh chargeScore;
 
-    public ScoreBoardScript()
-    {
-
-    }
-
     public void Start()
     {
         string tempStr = PlayerPrefs.GetInt("minecurrentscore").ToString();
