@@ -4,7 +4,6 @@ public class FireButton : MonoBehaviour
 {
 	GUITexture gui;
 	private SpawnPoint spawnPoint;
-	private GameObject player;
 
 	private bool fireHeld = false;
 
@@ -51,7 +50,6 @@ public class FireButton : MonoBehaviour
 		}
 
 		spawnPoint = GameObject.Find ("SpawnPoint").GetComponent<SpawnPoint> ();
-		player = spawnPoint.GetPlayerObject ();
 	}
 
 	// Update is called once per frame

@@ -66,8 +66,7 @@ public class FriendlyTroops : MonoBehaviour {
 	{
 		if(other.name == "new_mobile_infantary(Clone)")
 		{
-			GameObject me = other.gameObject;
-			enemiesInRange.Add(me);
+			enemiesInRange.Add(other.gameObject);
 
 		}
 	}

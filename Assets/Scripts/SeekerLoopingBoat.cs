@@ -138,7 +138,7 @@ public class SeekerLoopingBoat : MonoBehaviour
 				case RUNATPLAYER:
 					break;
 				case ENDWAYPOINTREACHED:
-					Animation lastUsedMan = new Animation();
+					Animation lastUsedMan;
 					if (manOne != null)
 					{
 						lastUsedMan = manOne.GetComponent<Animation>();

@@ -1131,8 +1131,6 @@ public class SpawnPoint : MonoBehaviour {
 
             case "WAITFORNEXTWAVE":
             {
-                float tmpCoin = 0.0f;
-
                 if(endWaveTimeout && guiTime < 0.0f)
                 {
                     gameState = "SHOWINGUPGRADESCREEN";
@@ -1140,8 +1138,6 @@ public class SpawnPoint : MonoBehaviour {
                     {
                         heyzap.ShowInterstitial();
                     }
-
-                    tmpCoin = Global.player_cannon_coins;
 
                     Global.player_cannon_coins += (currentWave*25);
                     PlayerPrefs.SetInt("cannonCoins",Global.player_cannon_coins);
@@ -1276,11 +1272,6 @@ public class SpawnPoint : MonoBehaviour {
 
             case "LEVELLOST":
             {
-                int tmpmon;
-                float tc;
-
-                tmpmon = Global.player_cannon_coins - startingMoney;
-                tc = tmpmon;
                 Debug.Log("Player Died");
 
                 gameHUD.SetActive(false);

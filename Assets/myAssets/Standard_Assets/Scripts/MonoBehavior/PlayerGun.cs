@@ -54,7 +54,6 @@ public class PlayerGun : MonoBehaviour
     {
         int vertSpeed = 0;
 
-        Transform projectileTransform = null;
         Rigidbody clone = null;
 
         if(!infiniteAmmo){
@@ -62,7 +61,6 @@ public class PlayerGun : MonoBehaviour
                 if (Time.time > Global.player_ROF_current + lastShot && Global.player_ammo_amount > 0)
                 {
                     Global.ballsFired++;
-                    projectileTransform = transform;
                     clone = Instantiate(projectile, gun.transform.position, transform.rotation);
 
                     clone.GetComponent<CannonBall>().SetDamage(damage);

@@ -36,8 +36,7 @@ public class PlayerPivot : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        var cameraRotationVar = cameraRotation.rotation;
-        var cameraRotationTarget = cameraRotationVar.eulerAngles;
+        var cameraRotationTarget = cameraRotation.rotation.eulerAngles;
 
         Quaternion target = Quaternion.Euler(0, cameraRotationTarget.y, 0);
 
