@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class DamagePlayer : MonoBehaviour
 {
-	private PlayerDamageReceiver MPC;
+	private PlayerDamageReceiver playerDamageReceiver;
 
     // Use this for initialization
     public void Start ()
     {
-		GameObject box = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().GetPlayerObject();
+		GameObject player = GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().GetPlayerObject();
 
-		if(box != null){
-			MPC = box.GetComponent<PlayerDamageReceiver>();
+		if(player != null){
+			playerDamageReceiver = player.GetComponent<PlayerDamageReceiver>();
 		}
 
 
@@ -34,8 +34,8 @@ public class DamagePlayer : MonoBehaviour
 
 		{
 		Debug.Log("CavHit: " + collName);
-			if(MPC != null){
-			MPC.ApplyDamage(Global.cavalry_current_damage);
+			if(playerDamageReceiver != null){
+			playerDamageReceiver.ApplyDamage(Global.cavalry_current_damage);
 			}
 		}
     }

@@ -122,11 +122,11 @@ public class DamageReceiver : MonoBehaviour
 				explosionPosition.x = explosionPower / explosionPosition.x;
 			}
 
-			float lengthZ = Vector3.Distance(transform.position, explosionPosition) + 0.0001f;
-			float multpZ = lengthZ / 20.0f;
+			float distance = Vector3.Distance(transform.position, explosionPosition) + 0.0001f;
+			float distanceFactor = distance / 20.0f;
 
 
-			explosionPosition.y = explosionPower / multpZ;
+			explosionPosition.y = explosionPower / distanceFactor;
 
 			if (explosionPosition.z < 1.0f && explosionPosition.z >= 0.0f)
 			{

@@ -35,9 +35,9 @@ public class FriendlyTroops : MonoBehaviour {
 
 				if(enemiesInRange.Count > 0)
 				{
-					int cnt = Random.Range(0,enemiesInRange.Count);
+					int index = Random.Range(0,enemiesInRange.Count);
 
-					GameObject tmp = enemiesInRange[cnt] as GameObject;
+					GameObject tmp = enemiesInRange[index] as GameObject;
 
 					if(tmp){
 						tmp.BroadcastMessage("Detonate");

@@ -1738,9 +1738,9 @@ public class SpawnPoint : MonoBehaviour {
         GameObject squadOfficer = null;
         GameObject newsquadmember = null;
 
-        float randomWayPoint = Mathf.Round(Random.Range(0.0f,2.0f));
+        float randomOfficerType = Mathf.Round(Random.Range(0.0f,2.0f));
 
-        switch((int)randomWayPoint)
+        switch((int)randomOfficerType)
         {
             case 0:
             if(init){

@@ -128,10 +128,10 @@ public class SeekerLoopingClone : MonoBehaviour {
 
                     if (officer == null)
                     {
-                        float just2 = Random.Range(0.0f, 2.0f);
-                        just2 = Mathf.Round(just2);
+                        float rand = Random.Range(0.0f, 2.0f);
+                        rand = Mathf.Round(rand);
 
-                        if (just2 == 0.0f)
+                        if (rand == 0.0f)
                         {
                             seekState = RUNAWAY;
 
