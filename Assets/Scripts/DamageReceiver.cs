@@ -58,7 +58,7 @@ public class DamageReceiver : MonoBehaviour
 	{
 		Destroy(gameObject);
 
-		if (this.GetComponent<SeekerLoopingClone>().GetState() != 5) {
+		if (this.GetComponent<SeekerLoopingClone>().GetState() != SeekerLoopingClone.RUNAWAY) {
 			spawnPoint.IncreaseScore(killScore);
 		}else{
 			spawnPoint.JustScore(killScore);
@@ -87,7 +87,7 @@ public class DamageReceiver : MonoBehaviour
     {
         Destroy(gameObject);
 
-		if (this.GetComponent<SeekerLoopingClone>().GetState() != 5) {
+		if (this.GetComponent<SeekerLoopingClone>().GetState() != SeekerLoopingClone.RUNAWAY) {
 			spawnPoint.IncreaseScore(killScore);
 		}else{
 			spawnPoint.JustScore(killScore);

@@ -52,7 +52,7 @@ public class SeekerLoopingClone : MonoBehaviour {
     const int RUNNING = 2;
     const int PLAYERDIED = 3;
     const int OUTOFBULLETS = 4;
-    const int RUNAWAY = 5;
+    public const int RUNAWAY = 5;
     const int RUNATPLAYER = 6;
     const int ENDWAYPOINTREACHED = 7;
 
