@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
-using UnityEngine;
 using Xunit;
 
 public class GlobalTests : GameTest

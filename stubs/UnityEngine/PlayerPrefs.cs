@@ -1,6 +1,6 @@
 // Stand-in for Unity's PlayerPrefs (UnityEngine): plain engine for running the scripts without Unity.
 // Kept in the file named by the environment variable PLAYERPREFS_PATH (one key=type:value line each,
-// type int, float or string), read at first use and written on every Set, DeleteKey, DeleteAll and Save;
+// type int, float or string), read at first use and written on every Set and Save;
 // without the variable they live in memory only.
 using System;
 using System.Collections.Generic;
