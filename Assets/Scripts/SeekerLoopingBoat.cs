@@ -8,7 +8,6 @@ public class SeekerLoopingBoat : MonoBehaviour
 	public GameObject manTwo;
 	public GameObject manThree;
 	public GameObject manFour;
-	private float startTime;
 	private float spawnTime;
 	private float elapsedTime;
 
@@ -46,7 +45,7 @@ public class SeekerLoopingBoat : MonoBehaviour
 	public void Awake()
 	{
 		spawnTime = 3000f;
-		elapsedTime = startTime = Time.time;
+		elapsedTime = Time.time;
 		waypoint[0] = transform;
 		seekState = NEXTWAYPOINT;
 
@@ -165,7 +164,6 @@ public class SeekerLoopingBoat : MonoBehaviour
 					if (spawnTime < 0 && numberOfMen > 0)
 					{
 						spawnTime = 3000f;
-						startTime = Time.time;
 						GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().SpawnBoatGuy(guyWayPoints);
 
 						if (numberOfMen == 4)

@@ -21,7 +21,6 @@ public class SharkBoat : MonoBehaviour {
 	public GameObject manFour;
 	public Rigidbody deadReplacement;
 
-	float startTime;
 	float spawnTime;
 	float elapsedTime;
 
@@ -48,7 +47,6 @@ public class SharkBoat : MonoBehaviour {
 	public void Awake()
 	{
 		spawnTime = 3000.0f;
-		startTime = Time.time;
 		elapsedTime = Time.time;
 		seekState = NEXTWAYPOINT;
 	}

@@ -17,7 +17,6 @@ public class SharkShip : MonoBehaviour {
 	
 	float spawnBoatCountdown;
 	float lastShot = -10f;
-	float startTime;
 	float elapsedTime;
 	bool inRange;
 	bool doOnce = true;
@@ -49,7 +48,6 @@ public class SharkShip : MonoBehaviour {
 	public void Awake()
 	{
 		spawnBoatCountdown = spawnBoatInterval;
-		startTime = Time.time;
 		elapsedTime = Time.time;
 		seekState = NEXTWAYPOINT;
 
@@ -94,7 +92,6 @@ public class SharkShip : MonoBehaviour {
 					}
 					if(spawnBoatCountdown < 0)
 					{
-						startTime = Time.time;
 						spawnBoatCountdown = spawnBoatInterval;
 						GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().SpawnSharkBoat(boatSpawnPoint);
 					}

@@ -20,7 +20,7 @@ public class SeekerLoopingShip : MonoBehaviour {
     public bool loop = true;
     public float smooth = 0.0f;
 
-    private float startTime, spawnTime, elapsedTime;
+    private float spawnTime, elapsedTime;
 
     //AI state
     private GameObject player;
@@ -48,7 +48,7 @@ public class SeekerLoopingShip : MonoBehaviour {
     public void Awake()
     {
         spawnTime = 8000.0f;
-        elapsedTime = startTime = Time.time;
+        elapsedTime = Time.time;
         
         seekState = NEXTWAYPOINT;
 
@@ -157,7 +157,6 @@ public class SeekerLoopingShip : MonoBehaviour {
                     if (spawnTime < 0.0f && numberOfBoats > 0)
                     {
                         spawnTime = 8000.0f;
-                        startTime = Time.time;
                         GameObject.Find("SpawnPoint").GetComponent<SpawnPoint>().SpawnBoat();
 
                         numberOfBoats--;
